@@ -706,7 +706,7 @@ public class MainGame : MonoBehaviour
 
     void OnGameEvent_BossDead()
     {
-        
+        _state_game.OnBossDead();
     }
 
     void OnGameEvent_PVPWin()

@@ -152,7 +152,7 @@ public class Menu : MonoBehaviour
         DoRefreshUI(event_name);
     }   
 
-    public void Show(bool is_show, float time)
+    public void Show(bool is_show, float time = 0f)
     {
         _is_show = is_show;
         _show_time = time;

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public class Scriptable_Weapon_Parts : ScriptableObject
+{
+    public List<Scriptable_Weapon_Parts_Element> _list = new List<Scriptable_Weapon_Parts_Element>();
+
+    public Scriptable_Weapon_Parts_Element[] GetArray()
+    {
+        return _list.OrderBy(e => e.upgrade_count).ToArray();
+    }
+}
+
+[System.Serializable]
+public class Scriptable_Weapon_Parts_Element
+{
+    public int upgrade_count;
+    public string res_name;
+    public string effect;
+}

@@ -1,0 +1,25 @@
+// Stand-in for ClockStone's Audio Toolkit: no sound device here; it remembers what was asked to play.
+using UnityEngine;
+
+public class AudioObject : MonoBehaviour
+{
+    public string audioID;
+}
+
+public class AudioController : MonoBehaviour
+{
+    public static string Current_Music { get; private set; }
+    public static string Last_Played { get; private set; }
+
+    public static AudioObject Play(string audioID)
+    {
+        Last_Played = audioID;
+        return null;
+    }
+
+    public static AudioObject PlayMusic(string audioID)
+    {
+        Current_Music = audioID;
+        return null;
+    }
+}
