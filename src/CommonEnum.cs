@@ -44,6 +44,7 @@ public enum PopupKind
     Result_infinity,
     Result_boss,
     Dialogue_pvp,
+    Lobby,
 }
 
 public enum ITEM_TYPE

@@ -56,7 +56,7 @@ namespace DevelopeCommon
             {
                 DelayCall call = _list_call[i];
                 call.remain -= dt;
-                if (call.remain <= 0f)
+                if (call.remain <= 0.0001f) // float 누적 오차 허용
                 {
                     if (list_due == null)
                     {

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 // 초당 프레임 수 (0.5초마다 갱신)
-public class FPS
+public struct FPS
 {
     const float UPDATE_INTERVAL = 0.5f;
 
-    int _frame_count = 0;
-    float _elapsed = 0f;
-    float _fps = 0f;
+    int _frame_count;
+    float _elapsed;
+    float _fps;
 
     public void Init()
     {

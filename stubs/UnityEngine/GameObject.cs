@@ -101,7 +101,7 @@ namespace UnityEngine
             {
                 if (go.transform.parent != null || go.name != parts[0] || !go.activeInHierarchy) continue;
                 Transform t = parts.Length == 1 ? go.transform : go.transform.Find(path.Trim('/').Substring(parts[0].Length + 1));
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                if (t != null) return t.gameObject;
             }
             if (parts.Length == 1)
             {

@@ -1,0 +1,27 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class AssetBundleInstance : MonoBehaviour
+{
+    public static AssetBundleInstance Inst { get; private set; }
+
+    void Awake()
+    {
+        Inst = this;
+    }
+
+    // 번들의 뷰를 복제한다 (parent 가 null 이면 씬 루트)
+    public static GameObject Load(string asset_bundle_name, string asset_name, Transform parent)
+    {
+        GameObject prefab = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/" + asset_bundle_name).LoadAsset<GameObject>(asset_name);
+        return UnityEngine.Object.Instantiate(prefab, parent);
+    }
+
+    public IEnumerator InstantiateGameObjectAsync(string asset_bundle_name, string asset_name, Action<GameObject, string, string> callback)
+    {
+        GameObject go = Load(asset_bundle_name, asset_name, null);
+        yield return null;
+        callback(go, asset_bundle_name, asset_name);
+    }
+}
