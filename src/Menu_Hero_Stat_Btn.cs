@@ -12,6 +12,7 @@ public class Menu_Hero_Stat_Btn
         _btn.isEnabled = is_enable;
         if (is_enable == true)
         {
+            _arrow.enabled = true;
             _arrow.spriteName = "arrow_gold";
             DevelopeCommon.DevCommon.TweenPlay(_arrow.transform, true);
         }
