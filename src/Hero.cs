@@ -268,11 +268,14 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
             skill_id = string.Format("id_skill_{0}_{1}_1", Hero_type == HERO_TYPE.FIGHTER ? "f" : "a", skill_num);
         else
         {
+            // 잠긴 스킬(레벨 부족)은 자동 스킬도 쓰지 않는다
             SKILL_BTN_TYPE skill_btn_type = (SKILL_BTN_TYPE)(skill_num - 1);
             Menu_Game menu = getMenu();
-            if (!menu || menu.IsSkillBtnOperation(skill_btn_type) == false || menu.Button_Skill_Click(skill_btn_type) == false)
-                return false;
             HeroStat hero_stat = SavedData.Inst.GetCurSelectedHeroStat();
+            Scriptable_Skill_lock sc_skill_lock = MainGame.Inst.GetScriptableObject("skill_lock") as Scriptable_Skill_lock;
+            if (!menu || (skill_num < 5 && sc_skill_lock.GetElement(skill_num).lv > hero_stat.level_index)
+                || menu.IsSkillBtnOperation(skill_btn_type) == false || menu.Button_Skill_Click(skill_btn_type) == false)
+                return false;
             skill_id = new string[] { hero_stat.hero_skill_1, hero_stat.hero_skill_2, hero_stat.hero_skill_3, hero_stat.hero_skill_4, hero_stat.hero_skill_5 }[skill_num - 1];
         }
         Scriptable_HeroSkill sc_hero_skill = MainGame.Inst.GetScriptableObject("hero_skill") as Scriptable_HeroSkill;

@@ -93,15 +93,13 @@ public class StateGame : State
     public override void Exit()
     {
         StopAllCoroutines();
+        _menu_game.gameObject.SetActive(false); // 삭제는 프레임 끝이므로 이번 프레임의 Update 를 막는다
         MainGame.Inst.Reset_InGame_Exit();
         // Menu_Game 의 시간 초과 실패 팝업은 삭제 목록에 없다
         foreach (Menu_Game_Result_Fail fail in MainGame.Inst._ui_root_layer_1.GetComponentsInChildren<Menu_Game_Result_Fail>(true))
         {
             Destroy(fail.gameObject);
         }
-        MainGame.Inst.HeroMain = null;
-        MainGame.Inst.HeroPVP = null;
-        MainGame.Inst.OpponentHeroMain = null;
         _menu_game = null;
         Time.timeScale = 1f;
     }

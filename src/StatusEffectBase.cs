@@ -45,7 +45,7 @@ public abstract class StatusEffectBase
         }
         _time += Time.deltaTime;
         DoProcess();
-        if (_time >= (Duration > 0f ? Duration : 1f))
+        if (_time >= (Duration > 0f ? Duration : 1f) && CanExit())
         {
             Reset();
             _receiver.OnStatusEffectExit(Property);
@@ -63,6 +63,8 @@ public abstract class StatusEffectBase
         _fx = null;
     }
 
+    // false 면 끝나는 것을 미룬다
+    protected virtual bool CanExit() { return true; }
     protected virtual void DoProcess() { }
     protected virtual void DoExit() { }
 
