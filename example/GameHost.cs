@@ -76,7 +76,11 @@ public static class GameHost
     public static void Wait(float seconds)
     {
         int frames = Math.Max(1, (int)Math.Round(seconds / FRAME));
-        for (int i = 0; i < frames && !Engine.IsQuit; ++i) Engine.Step(FRAME);
+        for (int i = 0; i < frames && !Engine.IsQuit; ++i)
+        {
+            Engine.Step(FRAME);
+            System.Threading.Thread.Sleep(1); // lets the servers' replies arrive while game time runs
+        }
     }
 
     // NGUI's camera sends OnClick to the button under the touch: the active, enabled one named so, topmost first.
