@@ -122,10 +122,10 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
     {
         foreach (StatusEffectBase effect in _status_effects)
             effect.Process();
+        if (StaticClass_InGame.IS_GAME_OVER || (IsAttackOutOfControl() == false && (_state == HERO_STATE.ATTACK || _state == HERO_STATE.SKILL)))
+            ChangeState(HERO_STATE.IDLE);
         if (_state == HERO_STATE.DIE || StaticClass_InGame.IS_GAME_OVER || IsStatusEffect(STATUS_EFFECT_PROPERTY.STUN | STATUS_EFFECT_PROPERTY.STIFF))
             return;
-        if (IsAttackOutOfControl() == false && (_state == HERO_STATE.ATTACK || _state == HERO_STATE.SKILL))
-            ChangeState(HERO_STATE.IDLE);
 
         Menu_Game menu = getMenu();
         if (Is_Opponent)
@@ -214,7 +214,8 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
         Transform target_tm = nearest ? nearest.TransformRef : enemy ? enemy.transform : null;
         if (target_tm)
             _dir_x = target_tm.position.x < transform.position.x ? -1f : 1f;
-        _lock_end_time = Time.time + ATTACK_LOCK;
+        // 상대 영웅은 HUD 공격 버튼의 쿨타임(0.7초)만큼 쉰다
+        _lock_end_time = Time.time + (Is_Opponent ? 0.7f : ATTACK_LOCK);
         ChangeState(hero_state);
     }
 

@@ -48,7 +48,10 @@ public class MonsterSpawnManager : MonoBehaviour
 		{
 			case GAME_MODE.INFINITE:
 				Scriptable_Infinite_Element infinite = (MainGame.Inst.GetScriptableObject("stage_infinite") as Scriptable_Stage_Infinite).GetElement(stage_id);
-				list_group.AddRange(new string[] { infinite.spawn_monsters_1, infinite.spawn_monsters_2, infinite.spawn_monsters_3, infinite.spawn_monsters_4, infinite.spawn_monsters_5 });
+				if (infinite != null)
+				{
+					list_group.AddRange(new string[] { infinite.spawn_monsters_1, infinite.spawn_monsters_2, infinite.spawn_monsters_3, infinite.spawn_monsters_4, infinite.spawn_monsters_5 });
+				}
 				break;
 			case GAME_MODE.BOSS_RAID:
 				Scriptable_Stage_Boss_Element boss = (MainGame.Inst.GetScriptableObject("stage_boss") as Scriptable_Stage_Boss).GetElement(string.Format("s_boss_{0}", StaticClass_InGame.BOSS_STAGE_NUM));
@@ -57,8 +60,16 @@ public class MonsterSpawnManager : MonoBehaviour
 				break;
 			default:
 				Scriptable_Stage_Element stage = (MainGame.Inst.GetScriptableObject("stage") as Scriptable_Stage).GetElement(stage_id);
-				list_group.AddRange(new string[] { stage.spawn_monsters_1, stage.spawn_monsters_2, stage.spawn_monsters_3, stage.spawn_monsters_4, stage.spawn_monsters_5 });
+				if (stage != null)
+				{
+					list_group.AddRange(new string[] { stage.spawn_monsters_1, stage.spawn_monsters_2, stage.spawn_monsters_3, stage.spawn_monsters_4, stage.spawn_monsters_5 });
+				}
 				break;
+		}
+		if (list_group.Count == 0)
+		{
+			Debug.LogError("MonsterSpawnManager: no stage row " + stage_id);
+			return;
 		}
 		list_group.RemoveAll(string.IsNullOrEmpty);
 		_coroutine = StartCoroutine(runGroups(list_group));

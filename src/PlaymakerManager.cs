@@ -13,6 +13,12 @@ public class PlaymakerManager : MonoBehaviour
         Inst = this;
     }
 
+    // 로비에서는 숨긴다 (게임이 시작할 때 Menu_Game 이 보인다)
+    void Start()
+    {
+        ShowNumericCombo(false);
+    }
+
     Menu_Game_NumericCombo getNumericCombo()
     {
         if (!_numeric_combo)
