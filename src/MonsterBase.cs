@@ -131,11 +131,6 @@ public abstract class MonsterBase : MonoBehaviour, IStatCommon
 		}
 	}
 
-	public MONSTER_STATE GetState()
-	{
-		return _cur_monster_state_enum;
-	}
-
 	public bool IsDead()
 	{
 		return _cur_hp <= 0 || _instance_status != INSTANCE_STATUS.ACTIVE;

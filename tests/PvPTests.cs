@@ -22,7 +22,11 @@ public class PvPTests : IDisposable
 
     static void until(Func<bool> condition)
     {
-        for (int i = 0; i < 100 && !condition(); ++i) Play.Wait(0.2f);
+        for (int i = 0; i < 200 && !condition(); ++i)
+        {
+            Play.Wait(0.1f);
+            System.Threading.Thread.Sleep(10);
+        }
         Assert.True(condition(), Play.Screen());
     }
 
@@ -89,6 +93,8 @@ public class PvPTests : IDisposable
         openPvP();
         until(() => Play.Screen().Contains("0 Win / 1 Lose"));
         Assert.Equal("0", Play.Label("Point").text);
+        string screen = Play.Screen();
+        Assert.True(screen.IndexOf("lb_id: player1") < screen.IndexOf("lb_id: player2"), screen);
     }
 
     [Fact]

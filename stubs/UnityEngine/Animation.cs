@@ -32,6 +32,11 @@ namespace UnityEngine
 
         public void AddClip(string name, float length) { this[name].length = length; }
 
+        internal void CopyClips(Animation to)
+        {
+            foreach (var s in _states.Values) to.AddClip(s.name, s.length);
+        }
+
         public bool isPlaying
         {
             get

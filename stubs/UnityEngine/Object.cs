@@ -75,6 +75,7 @@ namespace UnityEngine
         static void CopyFields(Component from, Component to, Dictionary<object, object> map)
         {
             if (from is Behaviour b) ((Behaviour)to)._enabled = b._enabled;
+            if (from is Animation anim) anim.CopyClips((Animation)to);
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != null; t = t.BaseType)
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
