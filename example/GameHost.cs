@@ -96,14 +96,14 @@ public static class GameHost
         }
         if (button == null) return false;
         button.SendMessage("OnClick");
-        Engine.Step(FRAME);
+        Wait(0.15f); // a finger's press and release
         return true;
     }
 
     public static void Key(KeyCode key)
     {
         Engine.PressKey(key);
-        Engine.Step(FRAME);
+        Wait(0.15f);
     }
 
     public static string Screen()

@@ -371,6 +371,7 @@ public class Menu_Game : Menu
                 {
                     SetResultValueFail(_menu_result_fail.gameObject);
                     _menu_result_fail.Show(true);
+                    MainGame.Inst.AddPopup(PopupKind.Result_fail, _menu_result_fail.gameObject);
                 }
 
                 PlaymakerManager.Inst.ShowNumericCombo(false);
@@ -427,6 +428,7 @@ public class Menu_Game : Menu
         obj.transform.localRotation = Quaternion.identity;
 
         SetResultValueFail(obj);
+        MainGame.Inst.AddPopup(PopupKind.Result_fail, obj);
     }
 
     void checkAttackBtnEnable()

@@ -224,8 +224,8 @@ public class Menu_MainMenu_GameStart : Menu
 
 			DelayFunCallScale.Inst.CallBack(0.3f, new DelayParam(),
 			(DelayParam param)=>{
-				_state_main_menu.Start_Normal_Stage_Game();
 				setUsedConsumeItemList();
+				_state_main_menu.Start_Normal_Stage_Game();
 			});
 			_list_item_use_index.Clear();
 		}

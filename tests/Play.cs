@@ -27,11 +27,45 @@ static class Play
     {
         foreach (GameObject root in Engine.Roots)
         {
-            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
             {
                 if (t.gameObject.name == name) return t.gameObject;
             }
         }
         throw new Exception(name + " not shown\n" + GameHost.Screen());
+    }
+}
+
+// A stage from the lobby, as a player starts it.
+static class Stage
+{
+    public static void Until(Func<bool> condition, float seconds = 200f)
+    {
+        for (float t = 0f; t < seconds && !condition(); t += 0.5f) GameHost.Wait(0.5f);
+        Assert.True(condition(), GameHost.Screen());
+    }
+
+    public static bool Shows(string text) { return GameHost.Screen().Contains(text); }
+
+    public static void Start(bool is_auto = true)
+    {
+        Play.Click("btn_stage_start");
+        Play.Click("btn_normal_stage_start");
+        SkipNarration();
+        if (!is_auto) Play.Click("btn_lobby_auto");
+        Play.Wait(0.3f);
+    }
+
+    public static void SkipNarration()
+    {
+        Play.Wait(0.5f);
+        while (Shows("villein_back") || Shows("character_back")) Play.Click(Shows("villein_back") ? "villein_back" : "character_back");
+    }
+
+    public static MonsterBase Near()
+    {
+        Until(() => MonsterSpawnManager.Inst.NearestMonster != null
+            && Mathf.Abs(MonsterSpawnManager.Inst.NearestMonster.TransformRef.position.x - MainGame.Inst.HeroMain.TransformRef.position.x) < 2f);
+        return MonsterSpawnManager.Inst.NearestMonster;
     }
 }
