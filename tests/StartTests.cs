@@ -38,6 +38,11 @@ public class StartTests
         Assert.Equal(0, SavedData.Inst._hero_stat_2.level_index);
         Assert.Equal("7", Play.Label("lb_crown").text);
 
+        PlayerPrefs.SetInt("_saved_data_version", 0);
+        Play.Start(dir);
+        Assert.Equal(0, SavedData.Inst._user_stat.crown);
+        Assert.Equal(0, SavedData.Inst._hero_stat_1.level_index);
+
         Assert.False(new UserStat().Load("00000000000000000000000000000000"));
         System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir + "_empty");
         Engine.Reset();
