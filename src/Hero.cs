@@ -8,7 +8,7 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
     const float ATTACK_REACH = 2.5f;
     const float WALK_SPEED = 4f;
     const float ATTACK_LOCK = 0.3f;
-    const float OPPONENT_SKILL_TIME = 4f;
+    const float OPPONENT_SKILL_TIME = 10f;
 
     public float _hp;
     public float _cur_hp;
@@ -214,8 +214,8 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
         Transform target_tm = nearest ? nearest.TransformRef : enemy ? enemy.transform : null;
         if (target_tm)
             _dir_x = target_tm.position.x < transform.position.x ? -1f : 1f;
-        // 상대 영웅은 HUD 공격 버튼의 쿨타임(0.7초)만큼 쉰다
-        _lock_end_time = Time.time + (Is_Opponent ? 0.7f : ATTACK_LOCK);
+        // 상대 영웅은 공격 뒤 1.2초 쉰다 (버튼을 부지런히 누르는 플레이어가 이길 수 있게)
+        _lock_end_time = Time.time + (Is_Opponent ? 1.2f : ATTACK_LOCK);
         ChangeState(hero_state);
     }
 
