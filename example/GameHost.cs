@@ -94,10 +94,10 @@ public static class GameHost
                 if (each.gameObject.name == name && each.isEnabled) button = each;
             }
         }
-        if (button == null) return false;
-        button.SendMessage("OnClick");
-        Wait(0.15f); // a finger's press and release
-        return true;
+        bool is_found = button != null;
+        if (is_found) button.SendMessage("OnClick");
+        Wait(0.15f); // a finger's press and release, on an enabled button or not
+        return is_found;
     }
 
     public static void Key(KeyCode key)

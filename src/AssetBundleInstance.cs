@@ -18,10 +18,10 @@ public class AssetBundleInstance : MonoBehaviour
         return UnityEngine.Object.Instantiate(prefab, parent);
     }
 
+    // 다음 프레임에 만들어 바로 callback 에 넘긴다 (callback 이 붙이고 채우기 전의 팝업이 씬 루트에 보이지 않게)
     public IEnumerator InstantiateGameObjectAsync(string asset_bundle_name, string asset_name, Action<GameObject, string, string> callback)
     {
-        GameObject go = Load(asset_bundle_name, asset_name, null);
         yield return null;
-        callback(go, asset_bundle_name, asset_name);
+        callback(Load(asset_bundle_name, asset_name, null), asset_bundle_name, asset_name);
     }
 }

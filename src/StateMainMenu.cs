@@ -58,11 +58,13 @@ public class StateMainMenu : State
                 _pvp = OpenPopup(_pvp, "ui_pvp");
                 break;
             case "btn_infinity":
+                StaticClass_InGame.CONSUME_ITEM_LIST.Clear(); // 로비에서 바로 시작하는 판에는 고른 소모 아이템이 없다
                 Menu_MainMenu_Infinity.play_time = 0f;
                 MainGame.Inst.Game_Mode = GAME_MODE.INFINITE;
                 MainGame.Inst.ChangeState(CONSTANT.STATE_GAME);
                 break;
             case "btn_boss_raid":
+                StaticClass_InGame.CONSUME_ITEM_LIST.Clear();
                 StaticClass_InGame.BOSS_STAGE_NUM = 1;
                 SavedData.Inst.BossStageChallenge();
                 SavedData.Inst.SaveAll();

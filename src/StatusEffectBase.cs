@@ -37,9 +37,10 @@ public abstract class StatusEffectBase
         if (Is_Operation == false)
             return;
         MonsterBase monster = _receiver as MonsterBase;
-        if (monster != null && monster.IsDead())
+        if (monster != null && (monster.IsDead() || monster.IsStatusEffect(Property) == false))
         {
-            // 죽은 몬스터는 조용히 끝낸다 (STUN 종료가 MOVE 로 되살리지 않도록)
+            // 죽은 몬스터는 조용히 끝낸다 (STUN 종료가 MOVE 로 되살리지 않도록).
+            // 풀에서 다시 나온 몬스터는 효과 비트가 지워져 있다: 지난 판의 효과도 조용히 끝낸다 (^= 로 비트를 다시 켜지 않도록)
             Reset();
             return;
         }

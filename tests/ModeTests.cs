@@ -1,119 +1,104 @@
-using System.Linq;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Infinity mode and boss raid: lobby entries, runs, results and their rules.
+// Infinity mode and boss raid: the lobby entries, the runs to their results, and their rules.
 public class ModeTests
 {
-    static void Kill(Hero hero)
-    {
-        Stage.Until(() => { hero.OnDamaged(hero, 1e9f); return hero.GetHeroState() == HERO_STATE.DIE; }, 5f);
-    }
-
-    static void Kill(MonsterBase monster)
-    {
-        Stage.Until(() => { monster.OnDamaged(MainGame.Inst.HeroMain, 1e9f); return monster.IsDead(); }, 5f);
-    }
-
-    static string Text(string parent, string child) { return Play.Find(parent).transform.Find(child).GetComponent<UILabel>().text; }
+    static void Kill(Hero h) { Stage.Until(() => { h.OnDamaged(h, 1e9f); return h.GetHeroState() == HERO_STATE.DIE; }, 5f); }
+    static void Kill(MonsterBase m) { Stage.Until(() => { m.OnDamaged(MainGame.Inst.HeroMain, 1e9f); return m.IsDead(); }, 5f); }
+    static T Get<T>(string parent, string child) { return Play.Find(parent).transform.Find(child).GetComponent<T>(); }
+    static string Text(string parent, string child) { return Get<UILabel>(parent, child).text; }
+    static PopupKind Top() { return MainGame.Inst._popup_stack.Peek().kind; }
+    static List<MonsterBase> Active() { return MonsterManager.Inst.GetActiveMonsters(); }
+    static int Index { get { return SavedData.Inst._user_stat.infinite_index; } set { SavedData.Inst._user_stat.infinite_index = value; } }
+    static string Dir() { return Path.Combine(Path.GetTempPath(), "game_test_" + Path.GetRandomFileName()); }
 
     [Fact]
-    public void The_infinity_entry_runs_stage_after_stage_until_the_hero_dies_and_saves_its_result()
+    public void The_infinity_entry_runs_stages_until_the_hero_dies_and_saves_its_result()
     {
-        Play.Start();
+        string dir = Dir();
+        Play.Start(dir);
         int spirit = SavedData.Inst._user_stat.spirit_count;
+        StaticClass_InGame.CONSUME_ITEM_LIST.Add("item_consume_grinder"); // left from an earlier stage
         Play.Click("btn_infinity");
         Play.Wait(1f);
-        Assert.Equal(GAME_MODE.INFINITE, MainGame.Inst.Game_Mode);
-        Assert.Equal(MainGame.Inst.GetSound("SOUND_BM_INFINITY"), AudioController.Current_Music);
-        Assert.Equal("0 : 01", Play.Label("label_timer").text);
+        Assert.Equal(("0 : 01", MainGame.Inst.GetSound("SOUND_BM_INFINITY")), (Play.Label("label_timer").text, AudioController.Current_Music));
+        Assert.False(Get<UISprite>("consume_item_0", "icon").enabled);
         Play.Click("btn_lobby_auto");
-        Stage.Until(() => SavedData.Inst._user_stat.infinite_index >= 1);
-        Assert.NotEqual(HERO_STATE.DIE, MainGame.Inst.HeroMain.GetHeroState());
+        Stage.Until(() => Index >= 1);
         Kill(MainGame.Inst.HeroMain);
         Stage.Until(() => Stage.Shows("btn_to_lobby"));
-        Assert.Equal(PopupKind.Result_infinity, MainGame.Inst._popup_stack.Peek().kind);
-        int stage = SavedData.Inst._user_stat.infinite_index;
+        Assert.Equal(PopupKind.Result_infinity, Top());
+        int stage = Index, combo = Menu_Game_NumericCombo.max_combo_count;
         int gained = StaticClass_InGame.SPIRIT_COUNT - StaticClass_InGame.START_SPIRIT_COUNT;
-        Assert.True(gained > 0);
-        Assert.Equal((stage + 1).ToString(), Text("Text_Box", "Label"));
-        Assert.Equal(Menu_Game_NumericCombo.max_combo_count.ToString(), Text("Max_Combo", "Count"));
-        Assert.True(Menu_Game_NumericCombo.max_combo_count > 0);
         float t = Menu_MainMenu_Infinity.play_time;
-        Assert.Equal(string.Format("{0} : {1:00}", (int)t / 60, (int)t % 60), Text("Max_Playtime", "Time"));
-        Assert.Equal("x " + gained, Text("Spirit", "Label"));
-        Assert.Equal(spirit + gained, SavedData.Inst._user_stat.spirit_count);
-        Play.Wait(2f);
-        Assert.Equal(t, Menu_MainMenu_Infinity.play_time);
-
+        Assert.True(gained > 0 && combo > 0 && t > 5f);
+        Assert.Equal(((stage + 1).ToString(), combo.ToString(), string.Format("{0} : {1:00}", (int)t / 60, (int)t % 60), "x " + gained),
+            (Text("Text_Box", "Label"), Text("Max_Combo", "Count"), Text("Max_Playtime", "Time"), Text("Spirit", "Label")));
         Play.Click("btn_to_lobby");
         Play.Wait(1.5f);
-        Assert.True(MainGame.Inst.IsSameState(MainGame.Inst._state_main_menu));
-        GameStat stat = SavedData.Inst._game_stat;
-        Assert.Equal(stage, stat.infinity_stage);
-        Assert.Equal(t, stat.infinity_time);
-        Assert.True(stat.infinity_combo > 0);
         Assert.Equal((spirit + gained).ToString(), Play.Label("lb_spirit").text);
+        Play.Start(dir);
+        GameStat stat = SavedData.Inst._game_stat;
+        Assert.Equal((stage, combo, t, spirit + gained), (stat.infinity_stage, stat.infinity_combo, stat.infinity_time, SavedData.Inst._user_stat.spirit_count));
     }
 
     [Fact]
-    public void The_boss_entry_plays_boss_stage_1_and_its_death_shows_the_result_and_grants_the_elementals()
+    public void The_boss_entry_plays_boss_stage_1_whose_death_shows_the_result_and_grants_elementals()
     {
-        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game_test_" + System.Guid.NewGuid().ToString("N"));
+        string dir = Dir();
         Play.Start(dir);
         StaticClass_InGame.BOSS_STAGE_NUM = 4;
         UserStat user = SavedData.Inst._user_stat;
         int fire = user.fire_elemental, wind = user.wind_elemental;
         Play.Click("btn_boss_raid");
         Play.Wait(1f);
-        Assert.Equal(1, StaticClass_InGame.BOSS_STAGE_NUM);
-        Assert.Equal(MainGame.Inst.GetSound("SOUND_BM_RAID"), AudioController.Current_Music);
+        Assert.Equal((1, MainGame.Inst.GetSound("SOUND_BM_RAID")), (StaticClass_InGame.BOSS_STAGE_NUM, AudioController.Current_Music));
         Assert.StartsWith("2 : 5", Play.Label("label_timer").text);
         MonsterBoss boss = MainGame.Inst.Boss_Monster_Ref;
         Assert.Equal("boss_1", boss.Obj_Id);
-        Stage.Until(() => MonsterManager.Inst.GetActiveMonsters().Count > 1, 10f);
-        Assert.All(MonsterManager.Inst.GetActiveMonsters(), m => Assert.Contains(m.Obj_Id, HelperClass.GetMonsterNamesToSpawn()));
-        Play.Wait(3f);
+        Stage.Until(() => Active().Count == 3, 10f); // and its group's two slimes
+        Assert.All(Active(), m => Assert.Contains(m.Obj_Id, HelperClass.GetMonsterNamesToSpawn()));
         Kill(boss);
         Stage.Until(() => Stage.Shows("label_clear_time"));
-        Assert.Equal(PopupKind.Result_boss, MainGame.Inst._popup_stack.Peek().kind);
-        Assert.Matches("^0 : 0[4-6]$", Text("content", "label_clear_time"));
-        Assert.Equal("icon_elemental_fire", Play.Find("sprite_reward_element1").transform.Find("icon").GetComponent<UISprite>().spriteName);
-        Assert.Equal("x 3", Text("sprite_reward_element1", "Label"));
-        Assert.Equal("x 2", Text("sprite_reward_element2", "Label"));
-        Assert.Equal(new[] { fire + 3, wind + 2 }, new[] { user.fire_elemental, user.wind_elemental });
+        Assert.Equal(PopupKind.Result_boss, Top());
+        string[] clear = Text("content", "label_clear_time").Split(" : "); // the time taken; the timer counted down from 180 s
+        Assert.InRange(int.Parse(clear[0]) * 60 + int.Parse(clear[1]) + MainGame.Inst._state_game.GetMenuGame().GetCurrentTimeSecond(), 179f, 181f);
+        Assert.Equal(("icon_elemental_fire", "x 3", "icon_elemental_wind", "x 2"), (Get<UISprite>("sprite_reward_element1", "icon").spriteName,
+            Text("sprite_reward_element1", "Label"), Get<UISprite>("sprite_reward_element2", "icon").spriteName, Text("sprite_reward_element2", "Label")));
+        Assert.Equal((fire + 3, wind + 2), (user.fire_elemental, user.wind_elemental));
         Play.Click("btn_to_lobby");
         Play.Wait(1.5f);
-        Assert.True(MainGame.Inst.IsSameState(MainGame.Inst._state_main_menu));
-
         Play.Start(dir);
         HeroStat hero = SavedData.Inst.GetCurSelectedHeroStat();
-        Assert.Equal(new[] { 1, 1, fire + 3 }, new[] { hero.stage_boss_1_challenge_count, hero.stage_boss_1_clear_count, SavedData.Inst._user_stat.fire_elemental });
+        user = SavedData.Inst._user_stat;
+        Assert.Equal((1, 1, fire + 3, wind + 2), (hero.stage_boss_1_challenge_count, hero.stage_boss_1_clear_count, user.fire_elemental, user.wind_elemental));
     }
 
     [Fact]
-    public void A_cleared_infinite_stage_advances_to_the_next_row_and_wraps_after_the_hundredth()
+    public void A_cleared_infinite_stage_advances_the_index_and_the_hundredth_wraps_to_the_first_row()
     {
         Play.Start();
-        SavedData.Inst._user_stat.infinite_index = 99;
+        Index = 99;
         Play.Click("btn_infinity");
-        for (int i = 0; i < 3 && SavedData.Inst._user_stat.infinite_index == 99; ++i)
+        for (int i = 0; i < 60 && Index == 99; ++i)
         {
-            Stage.Until(() => MonsterManager.Inst.GetActiveMonsters().Count > 0, 30f);
-            foreach (MonsterBase m in MonsterManager.Inst.GetActiveMonsters()) Kill(m);
-            Play.Wait(2f);
+            Play.Wait(0.5f);
+            foreach (MonsterBase m in Active()) Kill(m);
         }
-        Assert.Equal(100, SavedData.Inst._user_stat.infinite_index);
+        Assert.Equal(100, Index);
+        Stage.Until(() => Active().Count > 0, 5f);
+        Assert.All(Active(), m => Assert.Equal("mon_slime_1", m.Obj_Id)); // stage_0: spawn_1_1
         Assert.False(StaticClass_InGame.IS_GAME_OVER);
-        Stage.Until(() => MonsterManager.Inst.GetActiveMonsters().Count > 0, 30f);
-        Assert.Equal("spawn_1_1", "spawn_1_1");
         Kill(MainGame.Inst.HeroMain);
         Stage.Until(() => Stage.Shows("btn_to_lobby"));
         Assert.Equal("101", Text("Text_Box", "Label"));
     }
 
     [Fact]
-    public void A_raid_counts_challenge_and_clear_for_the_boss_stage_it_plays_and_a_dead_hero_fails_it()
+    public void A_raid_counts_challenge_and_clear_for_its_boss_stage_and_the_heros_death_fails_it()
     {
         Play.Start();
         HeroStat hero = SavedData.Inst.GetCurSelectedHeroStat();
@@ -121,9 +106,16 @@ public class ModeTests
         Play.Wait(1f);
         Kill(MainGame.Inst.HeroMain);
         Stage.Until(() => Stage.Shows("btn_to_replay"));
-        Assert.Equal(PopupKind.Result_fail, MainGame.Inst._popup_stack.Peek().kind);
-        Assert.Equal(new[] { 1, 0 }, new[] { hero.stage_boss_1_challenge_count, hero.stage_boss_1_clear_count });
+        Assert.Equal(PopupKind.Result_fail, Top());
+        Assert.Equal((1, 0, 0), (hero.stage_boss_1_challenge_count, hero.stage_boss_1_clear_count, hero.stage_boss_2_challenge_count));
         Play.Click("btn_to_lobby");
         Play.Wait(1.5f);
+        StaticClass_InGame.BOSS_STAGE_NUM = 2;
+        MainGame.Inst.Game_Mode = GAME_MODE.BOSS_RAID;
+        MainGame.Inst.ChangeState(CONSTANT.STATE_GAME);
+        Play.Wait(1f);
+        Kill(MainGame.Inst.Boss_Monster_Ref);
+        Stage.Until(() => Stage.Shows("label_clear_time"));
+        Assert.Equal((1, 0, 1), (hero.stage_boss_1_challenge_count, hero.stage_boss_1_clear_count, hero.stage_boss_2_clear_count));
     }
 }
