@@ -119,6 +119,11 @@ public static class GameHost
             {
                 if (l.enabled && l.text.Length > 0) labels.Add("  " + l.gameObject.name + ": " + l.text.Replace("\n", " / "));
             }
+            foreach (FxMakerController fx in root.GetComponentsInChildren<FxMakerController>())
+            {
+                Transform on = fx.transform.parent;
+                labels.Add("  effect: " + fx.gameObject.name + (on != null && on != root.transform ? " on " + on.gameObject.name : string.Empty));
+            }
             if (buttons.Count == 0 && labels.Count == 0) continue;
             sb.AppendLine("[" + root.name + "]");
             if (buttons.Count > 0) sb.AppendLine("  buttons: " + string.Join(", ", buttons));
