@@ -22,6 +22,11 @@ public static class GameHost
 
     public static MainGame Build(string server_addr = "127.0.0.1")
     {
+        // The PvP menu names a fixed address; the setting PVP_SERVER_ADDR points the PvP client at this machine.
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PVP_SERVER_ADDR")))
+        {
+            Environment.SetEnvironmentVariable("PVP_SERVER_ADDR", server_addr);
+        }
         Engine.Reset();
         Camera.main = new GameObject("Main Camera").AddComponent<Camera>();
 
