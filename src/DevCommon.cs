@@ -11,32 +11,25 @@ namespace DevelopeCommon
         // 하위 전체(비활성 포함)에서 이름이 같은 첫 Transform
         public static Transform FindHierachyTmByNameEquals(Transform parent, string name)
         {
-            for (int i = 0; i < parent.childCount; ++i)
-            {
-                Transform child = parent.GetChild(i);
-                if (child.name == name)
-                {
-                    return child;
-                }
-                Transform found = FindHierachyTmByNameEquals(child, name);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
+            return findFirst(parent, child_name => child_name == name);
         }
 
         public static Transform FindHierachyTmByNameContains(Transform parent, string name_part)
         {
+            return findFirst(parent, child_name => child_name.Contains(name_part));
+        }
+
+        // 깊이 우선으로 이름이 맞는 첫 하위 Transform
+        static Transform findFirst(Transform parent, Func<string, bool> is_match)
+        {
             for (int i = 0; i < parent.childCount; ++i)
             {
                 Transform child = parent.GetChild(i);
-                if (child.name.Contains(name_part))
+                if (is_match(child.name))
                 {
                     return child;
                 }
-                Transform found = FindHierachyTmByNameContains(child, name_part);
+                Transform found = findFirst(child, is_match);
                 if (found != null)
                 {
                     return found;
@@ -181,21 +174,7 @@ namespace DevelopeCommon
         // "head" 또는 바이패드 이름 "Bip001 Head"
         static Transform FindBone(Transform parent, string bone)
         {
-            for (int i = 0; i < parent.childCount; ++i)
-            {
-                Transform child = parent.GetChild(i);
-                string name = child.name.ToLowerInvariant();
-                if (name == bone || name.EndsWith(" " + bone))
-                {
-                    return child;
-                }
-                Transform found = FindBone(child, bone);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
+            return findFirst(parent, child_name => child_name.ToLowerInvariant() == bone || child_name.ToLowerInvariant().EndsWith(" " + bone));
         }
 
         // 공개 필드를 JSON 으로 만들어 AES(32자 키, IV 앞에 붙임, Base64)로 암호화해 PlayerPrefs 에 저장
