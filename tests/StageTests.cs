@@ -96,6 +96,20 @@ public class StageTests
     }
 
     [Fact]
+    public void Progress_past_the_last_row_starts_the_last_rows_stage()
+    {
+        Play.Start();
+        SavedData.Inst._game_stat.current_stage_index_n = 3;
+        Play.Click("btn_stage_start");
+        Assert.Equal("3", Play.Label("Label").text);
+        Play.Click("btn_normal_stage_start");
+        Stage.SkipNarration();
+        Play.Wait(1f);
+        Assert.Equal("stage_3", StaticClass_InGame.STAGE_NORMAL);
+        Assert.Contains("label_timer: 2 : 5", Play.Screen());
+    }
+
+    [Fact]
     public void Stars_follow_the_clear_time_and_the_combo()
     {
         Play.Start();
