@@ -310,7 +310,11 @@ public class Hero : MonoBehaviour, IStatCommon, IStatusEffectSender, IStatusEffe
             return;
         ChangeState(HERO_STATE.DIE);
         if (MainGame.Inst.Game_Mode == GAME_MODE.PVP)
+        {
+            if (Is_Opponent)
+                MainGame.Inst._state_game.GetMenuGame().PvPEnemyHpUpdate();
             Broadcaster.SendEvent(Is_Opponent ? GAME_EVENT.PVP_WIN : GAME_EVENT.PVP_LOSE);
+        }
         else if (Is_Opponent == false)
             MainGame.Inst._state_game.OnHeroDead();
     }

@@ -57,6 +57,9 @@ public class StateMainMenu : State
             case "btn_pvp":
                 _pvp = OpenPopup(_pvp, "ui_pvp");
                 break;
+            case "btn_abc":
+                _abc = OpenPopup(_abc, "ui_abc");
+                break;
             case "btn_infinity":
                 StaticClass_InGame.CONSUME_ITEM_LIST.Clear(); // 로비에서 바로 시작하는 판에는 고른 소모 아이템이 없다
                 Menu_MainMenu_Infinity.play_time = 0f;

@@ -44,6 +44,34 @@ public class LobbyTests
     }
 
     [Fact]
+    public void A_buy_button_of_the_start_popup_opens_the_shop_on_its_consume_tab()
+    {
+        Play.Start();
+        Play.Click("btn_stage_start");
+        Play.Click("btn_buy_1");
+        Assert.Contains("btn_tab_consume", Play.Screen());
+        Assert.DoesNotContain("btn_free_2", Play.Screen());
+        GameHost.Key(KeyCode.Escape);
+        Assert.DoesNotContain("btn_tab_consume", Play.Screen());
+        Assert.Contains("btn_normal_stage_start", Play.Screen());
+    }
+
+    [Fact]
+    public void The_abc_popup_adds_a_challenge_for_a_watched_ad_and_keeps_it_after_a_restart()
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game_test_abc_" + Guid.NewGuid().ToString("N"));
+        Play.Start(dir);
+        Play.Click("btn_abc");
+        Assert.Equal("0", Play.Label("lb_challenge_count").text);
+        Play.Click("btn_challenge_free");
+        Assert.Equal("1", Play.Label("lb_challenge_count").text);
+        Assert.Equal(string.Format(HelperClass.GetText("id_text_reward_challenge"), 1), Play.Label("lb_toast").text);
+        Play.Start(dir);
+        Play.Click("btn_abc");
+        Assert.Equal("1", Play.Label("lb_challenge_count").text);
+    }
+
+    [Fact]
     public void The_back_key_closes_the_open_popup_then_asks_before_quitting()
     {
         Play.Start();

@@ -69,6 +69,7 @@ public class PvPTests : IDisposable
         Hero enemy = MainGame.Inst.HeroPVP;
         while (enemy._cur_hp > 0) enemy.OnDamaged(MainGame.Inst.HeroMain);
         until(() => Play.Screen().Contains("btn_ok"));
+        Assert.Contains("Label: 0/" + enemy._hp, Play.Screen());
         Play.Click("btn_ok");
         until(() => MainGame.Inst.IsSameState(MainGame.Inst._state_main_menu));
         Play.Wait(1f);
