@@ -22,15 +22,6 @@ namespace DevelopeCommon
             }
         }
 
-        public static void DisableListener(string event_name, Action listener)
-        {
-            List<Action> list;
-            if (_dic_listener.TryGetValue(event_name, out list))
-            {
-                list.Remove(listener);
-            }
-        }
-
         public static void SendEvent(string event_name)
         {
             List<Action> list;

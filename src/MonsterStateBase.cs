@@ -3,7 +3,6 @@ using UnityEngine;
 // 몬스터의 한 상태 (상태마다 몬스터별 인스턴스가 있다)
 public abstract class MonsterStateBase
 {
-	protected MONSTER_STATE _monster_state;
 	protected MONSTER_ANIMATION_TYPE _animation_type;
 	protected MonsterBase _monster;
 	protected Transform _tm;
@@ -17,7 +16,6 @@ public abstract class MonsterStateBase
 
 	public void SetEnum(MONSTER_STATE monster_state, MONSTER_ANIMATION_TYPE default_animation_type)
 	{
-		_monster_state = monster_state;
 		_animation_type = default_animation_type;
 	}
 

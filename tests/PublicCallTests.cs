@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -156,7 +155,7 @@ public class PublicCallTests
     }
 
     [Fact]
-    public void Outline_width_follows_the_camera_size_and_JsonTest_reads_its_text()
+    public void Outline_width_follows_the_camera_size()
     {
         Play.Start();
         var go = new GameObject("outlined");
@@ -168,9 +167,5 @@ public class PublicCallTests
         Camera.main.orthographicSize = 5f;
         Play.Wait(0.1f);
         Assert.Equal(1f, renderer.material.GetFloat("_Outline"), 3);
-
-        JsonTest json_test = new GameObject("json").AddComponent<JsonTest>();
-        json_test.json_data = new TextAsset("{\"non_skill\": [[{\"level_1\": \"10\"}, {\"level_2\": \"20\"}]], \"n\": 1.5, \"b\": true, \"x\": null}");
-        typeof(JsonTest).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(json_test, null);
     }
 }

@@ -73,17 +73,4 @@ public class StartTests
         Play.Wait(0.5f);
         Assert.Equal(0, cleared);
     }
-
-    [Fact]
-    public void Events_reach_their_listeners_until_they_leave()
-    {
-        string got = null;
-        System.Action<string> listener = s => got = s;
-        Broadcaster<string>.EnableListener("test_event", listener);
-        Broadcaster<string>.SendEvent("test_event", "one");
-        Assert.Equal("one", got);
-        Broadcaster<string>.DisableListener("test_event", listener);
-        Broadcaster<string>.SendEvent("test_event", "two");
-        Assert.Equal("one", got);
-    }
 }

@@ -19,7 +19,6 @@ public class UIWidget : UIRect
 
     public Color color { get { return _color; } set { _color = value; } }
     public int width { get { return _width; } set { _width = value; } }
-    public int height { get { return _height; } set { _height = value; } }
     public float alpha { get { return _alpha; } set { _alpha = value; } }
     public int depth { get; set; }
     public Vector2 localSize { get { return new Vector2(_width, _height); } }
@@ -49,7 +48,6 @@ public class UIPanel : UIRect
 {
     [SerializeField] float _alpha = 1f;
     public float alpha { get { return _alpha; } set { _alpha = value; } }
-    public int depth { get; set; }
 }
 
 public class UIWidgetContainer : MonoBehaviour

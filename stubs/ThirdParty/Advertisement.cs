@@ -13,13 +13,10 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static int Shown_Count { get; private set; }
-
         public static bool IsReady(string placementId) { return true; }
 
         public static void Show(string placementId, ShowOptions options)
         {
-            Shown_Count++;
             if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
         }
     }

@@ -3,17 +3,14 @@ using UnityEngine;
 
 public class AudioObject : MonoBehaviour
 {
-    public string audioID;
 }
 
 public class AudioController : MonoBehaviour
 {
     public static string Current_Music { get; private set; }
-    public static string Last_Played { get; private set; }
 
     public static AudioObject Play(string audioID)
     {
-        Last_Played = audioID;
         return null;
     }
 

@@ -37,15 +37,6 @@ namespace UnityEngine
             foreach (var s in _states.Values) to.AddClip(s.name, s.length);
         }
 
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (var s in _states.Values) if (s._playing) return true;
-                return false;
-            }
-        }
-
         public bool Play(string animation)
         {
             Stop();

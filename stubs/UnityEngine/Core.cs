@@ -51,7 +51,6 @@ namespace UnityEngine
     {
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying { get { return true; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static void Quit() { Engine.Quit(); }
 
@@ -95,12 +94,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.floats.ContainsKey(key) || data.strings.ContainsKey(key); }
         public static int GetInt(string key, int default_value = 0) { return data.ints.TryGetValue(key, out int v) ? v : default_value; }
-        public static float GetFloat(string key, float default_value = 0f) { return data.floats.TryGetValue(key, out float v) ? v : default_value; }
         public static string GetString(string key, string default_value = "") { return data.strings.TryGetValue(key, out string v) ? v : default_value; }
         public static void SetInt(string key, int value) { data.ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { data.floats[key] = value; Save(); }
         public static void SetString(string key, string value) { data.strings[key] = value; Save(); }
-        public static void DeleteKey(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); Save(); }
         public static void DeleteAll() { s_data = new Data(); Save(); }
         public static void Save() { File.WriteAllText(path, JsonSerializer.Serialize(data, JsonUtility.s_options)); }
     }
@@ -129,7 +125,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
     }
 
     public class TextAsset : Object
@@ -150,7 +145,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { _values[name] = value; }
         public float GetFloat(string name) { return _values.TryGetValue(name, out object v) ? (float)v : 0f; }
         public void SetColor(string name, Color value) { _values[name] = value; }
-        public Color GetColor(string name) { return _values.TryGetValue(name, out object v) ? (Color)v : Color.clear; }
     }
 
     public class Renderer : Component
@@ -167,7 +161,6 @@ namespace UnityEngine
         };
 
         public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), s_options); }
-        public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, s_options); }
 
         public static void FromJsonOverwrite(string json, object target)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
         public Vector3 position
         {
@@ -26,7 +25,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
         public int childCount { get { return _children.Count; } }
         public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
