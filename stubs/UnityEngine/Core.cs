@@ -73,7 +73,6 @@ namespace UnityEngine
         class Data
         {
             public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
 
@@ -92,7 +91,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.floats.ContainsKey(key) || data.strings.ContainsKey(key); }
+        public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.strings.ContainsKey(key); }
         public static int GetInt(string key, int default_value = 0) { return data.ints.TryGetValue(key, out int v) ? v : default_value; }
         public static string GetString(string key, string default_value = "") { return data.strings.TryGetValue(key, out string v) ? v : default_value; }
         public static void SetInt(string key, int value) { data.ints[key] = value; Save(); }
