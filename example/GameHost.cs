@@ -148,10 +148,12 @@ public static class GameHost
             case "click":
                 return Click(arg) ? string.Empty : "no enabled button " + arg + "\n";
             case "key":
-                Key(Enum.Parse<KeyCode>(arg, true));
+                if (!Enum.TryParse(arg, true, out KeyCode key)) goto default;
+                Key(key);
                 return string.Empty;
             case "wait":
-                Wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds)) goto default;
+                Wait(seconds);
                 return string.Empty;
             case "screen":
                 return Screen();

@@ -53,7 +53,7 @@ public class Dialogue : MonoBehaviour
         _lb_message.color = color;
     }
 
-    void Answer(bool answer)
+    public void Answer(bool answer)
     {
         gameObject.SetActive(false);
         Action<bool> callback = _callback;

@@ -628,7 +628,7 @@ public class HelperClass
 
 		if (string.IsNullOrEmpty(SavedData.Inst._game_stat.saved_day_of_week) == false)
 		{
-			if (SavedData.Inst._game_stat.saved_day_of_week != day_of_week.ToString() && SavedData.Inst._game_stat.saved_day != current_date.Day)
+			if (SavedData.Inst._game_stat.saved_day_of_week != day_of_week.ToString() || SavedData.Inst._game_stat.saved_day != current_date.Day)
 			{
 				if (week_num != SavedData.Inst._game_stat.saved_week)
 				{
@@ -957,7 +957,7 @@ public class HelperClass
 		for (int i = 0; i < types_split_remove_space.Length; i++)
 		{
 			string str = types_split_remove_space[i];
-			pet_level = GetPetLevel(pet_type);
+			pet_level = StaticClass_InGame.PVP_PET_LEVEL;
 
 			float add_stat_value = 0;
 			switch (str)

@@ -452,7 +452,7 @@ public class MainGame : MonoBehaviour
                             }
                         case PopupKind.Dialogue_pvp:
                             {
-                                DelayFunCallScale.Inst.CallBack(Inst.Delayed_GameOver, 1.0f);
+                                Dialogue.Inst.Answer(true);
                                 break;
                             }
                     }

@@ -811,11 +811,11 @@ public class Menu_Game : Menu
 
         if (is_auto == true)
         {
-            SetSkillButtonEnable(true);
+            SetSkillButtonEnable(false);
         }
         else
         {
-            SetSkillButtonEnable(false);
+            SetSkillButtonEnable(true);
         }
     }
 

@@ -173,7 +173,10 @@ public class Menu_Game_NumericCombo : MonoBehaviour
                 go.SetActive(true);
 
                 pop_time = Time.time;
-                recycle_pool.Add(go);
+                if (recycle_pool.Contains(go) == false)
+                {
+                    recycle_pool.Add(go);
+                }
             }
         }
 

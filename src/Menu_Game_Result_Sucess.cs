@@ -316,11 +316,11 @@ public class Menu_Game_Result_Sucess : Menu
             StaticClass_InGame.STAGE_INDEX_PLAY++;
             StaticClass_InGame.STAGE_INDEX++;
             StaticClass_InGame.STAGE_INDEX_IN_MAP++;
+            MapChange();
 
             StaticClass_InGame.STAGE_NORMAL = string.Format("stage_{0}", StaticClass_InGame.STAGE_INDEX + 1);
             MainGame.Inst.Game_Mode = GAME_MODE.STAGE;
             MainGame.Inst.ChangeState(CONSTANT.STATE_GAME);
-            MapChange();
         }
         else if (go.name.Equals("btn_to_replay") == true)
         {

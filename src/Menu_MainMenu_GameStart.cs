@@ -243,6 +243,7 @@ public class Menu_MainMenu_GameStart : Menu
 			var index = DevCommon.ParseDigit(go.name);
 			_list_item_ingame_start[index].ChangeBtnType(ITEM_INGAME_BTN_TYPE.USE);
 			go.name = "btn_use_" + index;
+			_list_item_use_index.Remove(index);
 		}
 		else if(go.name.Contains("btn_buy_"))
 		{

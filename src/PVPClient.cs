@@ -66,6 +66,7 @@ public class PVPClient : MonoBehaviour
             StaticClass_InGame.PVP_ENEMY_USER_ID = (string)reply["user_id"];
             StaticClass_InGame.PVP_ENEMY_HERO_LEVEL = (int)reply["hero_level"];
             StaticClass_InGame.PVP_PET_INDEX = (int)reply["pet_index"];
+            StaticClass_InGame.PVP_PET_LEVEL = (int)reply["pet_level"];
             callback(true, reply["fighter"].Deserialize<ST_Hero_Info>(JSON), reply["assassin"].Deserialize<ST_Hero_Info>(JSON));
         });
     }

@@ -27,6 +27,7 @@ public static class StaticClass_InGame
     public static ST_Hero_Info PVP_FIGHTER_INFO = new ST_Hero_Info();
     public static ST_Hero_Info PVP_ASSASSIN_INFO = new ST_Hero_Info();
     public static int PVP_PET_INDEX = 0;
+    public static int PVP_PET_LEVEL = 0;
     public static int PVP_ENEMY_HERO_LEVEL = 0;
     public static string PVP_ENEMY_USER_ID = string.Empty;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using SE = STATUS_EFFECT_PROPERTY;
@@ -54,6 +55,9 @@ public class CombatTests
         Assert.Matches(@"label: \[ff(ffff|0000)\]\d+\[-\]", Play.Screen());
         Assert.True(Menu_Game_NumericCombo.combo_count >= 3);
         Assert.Contains("number: " + Menu_Game_NumericCombo.combo_count, Play.Screen());
+        var pool = (List<GameObject>)typeof(Menu_Game_NumericCombo).GetField("recycle_pool", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(Play.Find("combo_back").GetComponent<Menu_Game_NumericCombo>());
+        Assert.Equal(pool.Distinct().Count(), pool.Count);
     }
 
     [Fact]
@@ -61,6 +65,9 @@ public class CombatTests
     {
         MonsterBase m = Begin(2);
         Assert.Equal("2", Count(1).text);
+        Play.Click("btn_lobby_auto_skill");
+        Assert.False(Play.Find("btn_skill_01").GetComponent<UIButton>().isEnabled);
+        Play.Click("btn_lobby_auto_skill");
         Play.Click("btn_skill_01");
         Play.Wait(0.2f);
         Assert.Equal("1", Count(1).text);

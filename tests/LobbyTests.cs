@@ -94,11 +94,17 @@ public class LobbyTests
     {
         Play.Start();
         SavedData.Inst.AddItem(ITEM_TYPE.CONSUME_EXP, 2);
+        SavedData.Inst.AddItem(ITEM_TYPE.CONSUME_GRINDER, 1);
+        SavedData.Inst._user_stat.heart = 4;
         Play.Click("btn_stage_start");
         Play.Click("btn_use_0");
+        Play.Click("btn_use_1");
+        Play.Click("btn_cancel_1");
+        Play.Click("btn_heart_free"); // the reward refreshes the popup
         Play.Click("btn_normal_stage_start");
         Play.Wait(1f);
         Assert.Equal(1, SavedData.Inst._user_stat.consume_exp);
+        Assert.Equal(1, SavedData.Inst._user_stat.consume_grinder);
         Assert.Equal(new[] { "item_consume_exp" }, StaticClass_InGame.CONSUME_ITEM_LIST);
         Assert.Equal(1, SavedData.Inst._game_stat.mission_1_cur_count);
         Assert.Equal(1, SavedData.Inst._game_stat.achievement_1_cur_count);

@@ -44,6 +44,8 @@ public class PublicCallTests
         SavedData.Inst._game_stat.daily_reward_count = 3;
         Assert.True(HelperClass.IsDailyReawardPossible());
         Assert.Equal(0, SavedData.Inst._game_stat.daily_reward_count);
+        SavedData.Inst.SaveDayOfWeek(now.AddDays(-7).Day, 0, now.DayOfWeek);
+        Assert.True(HelperClass.IsDailyReawardPossible());
     }
 
     [Fact]

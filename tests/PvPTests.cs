@@ -1,4 +1,5 @@
 using System;
+using net_common;
 using UnityEngine;
 using Xunit;
 
@@ -61,12 +62,16 @@ public class PvPTests : IDisposable
     public void A_match_is_fought_against_the_other_players_hero_and_a_win_is_counted()
     {
         twoPlayers();
+        SavedData.Inst._user_stat.pet_1_level = 51; // the opponent's cat stays at level 1
         Play.Click("btn_pvp_start");
         until(() => MainGame.Inst.HeroPVP != null);
         Assert.Contains("Job: player1", Play.Screen());
         Assert.Equal(9, PvPCountManager.Inst.GetCount());
 
         Hero enemy = MainGame.Inst.HeroPVP;
+        ST_Hero_Info info = StaticClass_InGame.PVP_FIGHTER_INFO;
+        float attack = Calc.GetPVPHeroStatValue(STAT_TYPE.ATTACK, enemy.Hero_type, info) + Calc.GetPVPHeroEquipStatValue(STAT_TYPE.ATTACK, enemy.Hero_type, info);
+        Assert.Equal(attack * 1.05f, enemy.GetFloatStat(STAT_TYPE.ATTACK), 3);
         while (enemy._cur_hp > 0) enemy.OnDamaged(MainGame.Inst.HeroMain);
         until(() => Play.Screen().Contains("btn_ok"));
         Assert.Contains("Label: 0/" + enemy._hp, Play.Screen());
@@ -88,7 +93,7 @@ public class PvPTests : IDisposable
         Hero me = MainGame.Inst.HeroMain;
         while (me._cur_hp > 0) me.OnDamaged(MainGame.Inst.HeroPVP);
         until(() => Play.Screen().Contains("btn_ok"));
-        Play.Click("btn_ok");
+        GameHost.Key(KeyCode.Escape); // the back key reports the loss as btn_ok does
         until(() => MainGame.Inst.IsSameState(MainGame.Inst._state_main_menu));
         Play.Wait(1f);
         openPvP();

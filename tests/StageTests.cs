@@ -156,6 +156,17 @@ public class StageTests
         Play.Click("btn_to_lobby");
         Assert.Equal(3, SavedData.Inst._game_stat.current_map_index_d);
         Assert.Equal(0, SavedData.Inst._game_stat.current_stage_index_d);
+
+        Play.Wait(1.5f);
+        SavedData.Inst._game_stat.current_difficulty_index = 0;
+        Stage.Start();
+        Stage.Until(() => Stage.Shows("btn_to_next_stage"));
+        StaticClass_InGame.STAGE_INDEX = 599;
+        StaticClass_InGame.STAGE_INDEX_PLAY = 100;
+        StaticClass_InGame.STAGE_INDEX_IN_MAP = 99;
+        Play.Click("btn_to_next_stage");
+        Assert.Equal("stage_1", StaticClass_InGame.STAGE_NORMAL);
+        Assert.Equal(1, StaticClass_InGame.DIFFICULTY_INDEX);
     }
 
     [Fact]

@@ -20,6 +20,8 @@ public class StartTests
             Assert.Contains(button, screen);
         }
         Assert.Equal("You Win!", HelperClass.GetText(ENUM_TEXT.id_text_game_win));
+        Assert.StartsWith("commands:", GameHost.Command("key Foo"));
+        Assert.StartsWith("commands:", GameHost.Command("wait x"));
     }
 
     [Fact]

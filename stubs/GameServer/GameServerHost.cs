@@ -5,7 +5,7 @@
 //   login      {user, fighter, assassin}  -> registers/updates the player, returns the stored records
 //   connect    {key}                      -> ok
 //   pvp_info   {user_index}               -> {pvp: my record, my rank row, all rank rows by points, 8 reward rows}
-//   pvp_enter  {user_index}               -> the closest-points other player's {fighter, assassin, user_id, hero_level, pet_index}
+//   pvp_enter  {user_index}               -> the closest-points other player's {fighter, assassin, user_id, hero_level, pet_index, pet_level}
 //   pvp_result {user_index, win}          -> +20 points and a win, or -10 (not below 0) and a loss; returns {pvp}
 using System;
 using System.Collections.Generic;
@@ -222,6 +222,7 @@ public class GameServerHost
         {
             return Fail("no opponent");
         }
+        int pet_index = (int?)other.user["cur_pet_index"] ?? 0;
         return new JsonObject
         {
             ["ok"] = true,
@@ -229,7 +230,8 @@ public class GameServerHost
             ["assassin"] = other.assassin.DeepClone(),
             ["user_id"] = (string)other.user["user_id"],
             ["hero_level"] = other.MaxLevel,
-            ["pet_index"] = (int?)other.user["cur_pet_index"] ?? 0
+            ["pet_index"] = pet_index,
+            ["pet_level"] = (int?)other.user["pet_" + (pet_index + 1) + "_level"] ?? 0
         };
     }
 }
