@@ -469,7 +469,7 @@ public class MainGame : MonoBehaviour
 
         if (pause_start && game_pause != null && touchTime + 0.1f < Time.time)
         {
-            if (game_pause.transform.localScale.x == 1f && gameObject.transform.localScale.y == 1f)
+            if (game_pause.transform.localScale.x == 1f && game_pause.transform.localScale.y == 1f)
             {
                 Time.timeScale = 0f;
                 pause_start = false;

@@ -49,11 +49,13 @@ public class ItemInGameStart
 		_btn_type				= btn_type;
 		if(_btn_type == ITEM_INGAME_BTN_TYPE.USE)
 		{
+			_btn_use.gameObject.name = _btn_use.gameObject.name.Replace("btn_cancel_", "btn_use_");
 			_btn_use.gameObject.transform.Find("glow").gameObject.SetActive(false);
 			_item_icon.color = new UnityEngine.Color(1f,1f,1f);
 		}
 		if(_btn_type == ITEM_INGAME_BTN_TYPE.CANCEL)
 		{
+			_btn_use.gameObject.name = _btn_use.gameObject.name.Replace("btn_use_", "btn_cancel_");
 			_btn_use.gameObject.transform.Find("glow").gameObject.SetActive(true);
 			_item_icon.color = new UnityEngine.Color(1f,1f,1f);
 		}

@@ -36,6 +36,7 @@ public class StateLogin : State
             {
                 MainGame.Inst.AddScriptableObject(TABLE_NAMES[i], bundle.LoadAsset(TABLE_NAMES[i], TABLE_TYPES[i]) as ScriptableObject);
             }
+            bundle.Unload(false);
             _is_loaded = true;
 
             HelperClass.Init();
