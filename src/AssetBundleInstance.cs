@@ -14,7 +14,9 @@ public class AssetBundleInstance : MonoBehaviour
     // 번들의 뷰를 복제한다 (parent 가 null 이면 씬 루트)
     public static GameObject Load(string asset_bundle_name, string asset_name, Transform parent)
     {
-        GameObject prefab = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/" + asset_bundle_name).LoadAsset<GameObject>(asset_name);
+        AssetBundle bundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/" + asset_bundle_name);
+        GameObject prefab = bundle.LoadAsset<GameObject>(asset_name);
+        bundle.Unload(false);
         return UnityEngine.Object.Instantiate(prefab, parent);
     }
 

@@ -18,7 +18,9 @@ public class HeadUI : MonoBehaviour
 	{
 		if (_prefab == null)
 		{
-			_prefab = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/ab_inst_ui").LoadAsset<GameObject>("ui_head");
+			AssetBundle bundle = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/ab_inst_ui");
+			_prefab = bundle.LoadAsset<GameObject>("ui_head");
+			bundle.Unload(false);
 		}
 		GameObject obj = Object.Instantiate(_prefab, MainGame.Inst._ui_root_layer_2.transform);
 		Transform owner_tm = target_tm;
