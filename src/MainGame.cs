@@ -22,7 +22,7 @@ public class MainGame : MonoBehaviour
     public GameObject _world_root;
 
     public Camera _ngui_camera;
-    public Camera NguiCameera
+    public Camera NguiCamera
     {
         get { return _ngui_camera; }
     }
@@ -88,7 +88,7 @@ public class MainGame : MonoBehaviour
 
     public MonsterBoss Boss_Monster_Ref { get; set; }
     public bool Is_PVP_Ready { get; set; }
-    public bool iS_GAME_PLAY_READY { get; set; }
+    public bool Is_Game_Play_Ready { get; set; }
 
 	public bool Is_Volume { get; set;}
 
@@ -153,11 +153,11 @@ public class MainGame : MonoBehaviour
 
         Boss_Monster_Ref = null;
         Is_PVP_Ready = false;
-        iS_GAME_PLAY_READY = false;
+        Is_Game_Play_Ready = false;
         System.GC.Collect();
     }
 
-    public void Rest_InGame_Start()
+    public void Reset_InGame_Start()
     {
         DelayFunCallScale.Inst.ClearAll();
         DelayFunCallTimeChange.Inst.ReleaseLockAll();
@@ -482,7 +482,7 @@ public class MainGame : MonoBehaviour
 
     private void OnPause(GameObject obj, string asset_bundle_name, string asset_name)
     {
-        game_pause = new System.WeakReference(obj.AddComponent<Menu_Game_Pause>()).Target as Menu_Game_Pause;
+        game_pause = obj.AddComponent<Menu_Game_Pause>();
         game_pause.Show(true);
         obj.transform.parent = Inst._ui_root_layer_1.transform;
         obj.transform.localPosition = Vector3.zero;
@@ -578,7 +578,7 @@ public class MainGame : MonoBehaviour
             }
         }
 
-        var temp_skill_lock = Inst.GetScriptableObject("skill_lock") as Scriptable_Skill_lock;
+        var scriptable_skill_lock = Inst.GetScriptableObject("skill_lock") as Scriptable_Skill_lock;
 
         if (go.name.Equals("btn_attack"))
         {
@@ -589,7 +589,7 @@ public class MainGame : MonoBehaviour
         }
         else if (go.name.Equals("btn_skill_01"))
         {
-            if (temp_skill_lock.GetElement(1).lv > SavedData.Inst._cur_selected_hero.level_index)
+            if (scriptable_skill_lock.GetElement(1).lv > SavedData.Inst._cur_selected_hero.level_index)
             {
                 return;
             }
@@ -601,7 +601,7 @@ public class MainGame : MonoBehaviour
         }
         else if (go.name.Equals("btn_skill_02"))
         {
-            if (temp_skill_lock.GetElement(2).lv > SavedData.Inst._cur_selected_hero.level_index)
+            if (scriptable_skill_lock.GetElement(2).lv > SavedData.Inst._cur_selected_hero.level_index)
             {
                 return;
             }
@@ -613,7 +613,7 @@ public class MainGame : MonoBehaviour
         }
         else if (go.name.Equals("btn_skill_03"))
         {
-            if (temp_skill_lock.GetElement(3).lv > SavedData.Inst._cur_selected_hero.level_index)
+            if (scriptable_skill_lock.GetElement(3).lv > SavedData.Inst._cur_selected_hero.level_index)
             {
                 return;
             }
@@ -625,7 +625,7 @@ public class MainGame : MonoBehaviour
         }
         else if (go.name.Equals("btn_skill_04"))
         {
-            if (temp_skill_lock.GetElement(4).lv > SavedData.Inst._cur_selected_hero.level_index)
+            if (scriptable_skill_lock.GetElement(4).lv > SavedData.Inst._cur_selected_hero.level_index)
             {
                 return;
             }
@@ -717,10 +717,10 @@ public class MainGame : MonoBehaviour
 		DailyMission.Inst.AddMissionCount(MISSION_TYPE.PVP_WIN, 1);
 		AchievementManager.Inst.AddAchievementCount(MISSION_TYPE.PVP_WIN, 1);
 
-        DelayFunCallScale.Inst.CallBack(Delaeyd_OnGameEvent_PVPWin, 3.0f);
+        DelayFunCallScale.Inst.CallBack(Delayed_OnGameEvent_PVPWin, 3.0f);
     }
 
-    void Delaeyd_OnGameEvent_PVPWin(DelayParam obj)
+    void Delayed_OnGameEvent_PVPWin(DelayParam obj)
     {
         // PVP.
         Dialogue.Inst.Open(HelperClass.GetText(ENUM_TEXT.id_text_pvp_game_result), HelperClass.GetText(ENUM_TEXT.id_text_pvp_win), DIALOGUE_TYPE.CONFIRM, (p) =>

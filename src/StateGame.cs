@@ -18,7 +18,7 @@ public class StateGame : State
         MainGame main_game = MainGame.Inst;
         GAME_MODE game_mode = main_game.Game_Mode;
 
-        main_game.Rest_InGame_Start();
+        main_game.Reset_InGame_Start();
         StaticClass_InGame.IS_GAME_OVER = false;
         Menu_Game_NumericCombo.combo_count = 0;
         Menu_Game_NumericCombo.max_combo_count = 0;
