@@ -50,7 +50,7 @@ public class GameClient : MonoBehaviour
                 SavedData.Inst._user_stat.user_index = user_info.user_index;
                 SavedData.Inst.SaveAll();
             }
-            HelperClass.UpdateLocalSavedUserIinfoFromServer(user_info);
+            HelperClass.UpdateLocalSavedUserInfoFromServer(user_info);
             HelperClass.UpdateLocalSavedHeroInfoFromServer(reply["fighter"].Deserialize<ST_Hero_Info>(PVPClient.JSON), reply["assassin"].Deserialize<ST_Hero_Info>(PVPClient.JSON));
         });
     }

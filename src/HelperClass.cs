@@ -69,12 +69,12 @@ public class HelperClass
 
 		if (MainGame.Inst.Game_Mode == GAME_MODE.BOSS_RAID)
 		{
-			Scriptable_Stage_Boss scriptable_stage_boss = (Scriptable_Stage_Boss)(((MainGame.Inst as MainGame)).GetScriptableObject("stage_boss"));
+			Scriptable_Stage_Boss scriptable_stage_boss = (Scriptable_Stage_Boss)MainGame.Inst.GetScriptableObject("stage_boss");
 			string str_stage = string.Format("s_boss_{0}", StaticClass_InGame.BOSS_STAGE_NUM);
 			Scriptable_Stage_Boss_Element scriptable_stage_boss_element = scriptable_stage_boss.GetElement(str_stage);
 			monster_name_list.Add(scriptable_stage_boss_element.boss_res);
 
-			Scriptable_Spawn_Monsters scriptable_spawn_monsters = (Scriptable_Spawn_Monsters)((MainGame.Inst as MainGame).GetScriptableObject("spawn_monsters"));
+			Scriptable_Spawn_Monsters scriptable_spawn_monsters = (Scriptable_Spawn_Monsters)MainGame.Inst.GetScriptableObject("spawn_monsters");
 			Scriptable_Spawn_Monsters_Element scriptable_spawn_monsters_element = scriptable_spawn_monsters.GetElement(scriptable_stage_boss_element.spawn_monster);
 			for (int ii = 0; ii < scriptable_spawn_monsters_element._arr_infos.Length; ++ii)
 			{
@@ -87,7 +87,7 @@ public class HelperClass
 		}
 		else
 		{
-			Scriptable_Stage scriptable_stage = (Scriptable_Stage)((MainGame.Inst as MainGame).GetScriptableObject("stage"));
+			Scriptable_Stage scriptable_stage = (Scriptable_Stage)MainGame.Inst.GetScriptableObject("stage");
 			Scriptable_Stage_Element scriptable_stage_element = scriptable_stage.GetElement(StaticClass_InGame.STAGE_NORMAL);
 
 			List<string> spawn_monsters = new List<string>();
@@ -116,7 +116,7 @@ public class HelperClass
 				spawn_monsters.Add(scriptable_stage_element.spawn_monsters_5);
 			}
 
-			Scriptable_Spawn_Monsters scriptable_spawn_monsters = (Scriptable_Spawn_Monsters)((MainGame.Inst as MainGame).GetScriptableObject("spawn_monsters"));
+			Scriptable_Spawn_Monsters scriptable_spawn_monsters = (Scriptable_Spawn_Monsters)MainGame.Inst.GetScriptableObject("spawn_monsters");
 
 			for (int ii = 0; ii < spawn_monsters.Count; ++ii)
 			{
@@ -137,13 +137,12 @@ public class HelperClass
 		return monster_name_list;
 	}
 
-	public static int GetSelectedStageByStageInput(int stage_count)
+	public static int GetSelectedStageByStageInput(int stage_index)
 	{
-		int n_stage_count = StaticClass_InGame.DIFFICULTY_INDEX * 6 * 100 + StaticClass_InGame.MAP_INDEX * 100 + stage_count;
-		return n_stage_count;
+		return StaticClass_InGame.DIFFICULTY_INDEX * 6 * 100 + StaticClass_InGame.MAP_INDEX * 100 + stage_index;
 	}
 
-	public static int GetCurrentStageToConvertedToalStageIndex()
+	public static int GetCurrentStageToConvertedTotalStageIndex()
 	{
 		int n_stage = 0;
 		switch (SavedData.Inst._game_stat.current_difficulty_index)
@@ -164,14 +163,14 @@ public class HelperClass
 
 		return n_stage;
 	}
-	public static int GetCurrentStageToConvertedToalStageIndexByInput(int difficultiy_index, int map_index, int stage_index)
+	public static int GetCurrentStageToConvertedTotalStageIndexByInput(int difficulty_index, int map_index, int stage_index)
 	{
-		return difficultiy_index * 6 * 100 + map_index * 100 + stage_index;
+		return difficulty_index * 6 * 100 + map_index * 100 + stage_index;
 	}
 
 	public static string GetPVPWeaponPartsName(string weapon_scriptable_object_name, ST_Hero_Info hero_info)
 	{
-		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)(MainGame.Inst as MainGame).GetScriptableObject(weapon_scriptable_object_name);
+		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)MainGame.Inst.GetScriptableObject(weapon_scriptable_object_name);
 		Scriptable_Weapon_Parts_Element[] scriptable_weapon_parts_element_arr = scriptable_weapon_parts.GetArray();
 
 		int n = hero_info.weapon_stat_point;
@@ -193,7 +192,7 @@ public class HelperClass
 
 	public static string GetWeaponPartsName(string weapon_scriptable_object_name)
 	{
-		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)(MainGame.Inst as MainGame).GetScriptableObject(weapon_scriptable_object_name);
+		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)MainGame.Inst.GetScriptableObject(weapon_scriptable_object_name);
 		Scriptable_Weapon_Parts_Element[] scriptable_weapon_parts_element_arr = scriptable_weapon_parts.GetArray();
 
 		int n = SavedData.Inst.GetCurSelectedHeroStat().weapon_stat_point;
@@ -215,7 +214,7 @@ public class HelperClass
 
 	public static string GetPVPWeaponPartsEffectName(string weapon_scriptable_object_name, ST_Hero_Info hero_info)
 	{
-		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)(MainGame.Inst as MainGame).GetScriptableObject(weapon_scriptable_object_name);
+		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)MainGame.Inst.GetScriptableObject(weapon_scriptable_object_name);
 		Scriptable_Weapon_Parts_Element[] scriptable_weapon_parts_element_arr = scriptable_weapon_parts.GetArray();
 
 		int n = hero_info.weapon_stat_point;
@@ -235,7 +234,7 @@ public class HelperClass
 
 	public static string GetWeaponPartsEffectName(string weapon_scriptable_object_name)
 	{
-		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)(MainGame.Inst as MainGame).GetScriptableObject(weapon_scriptable_object_name);
+		Scriptable_Weapon_Parts scriptable_weapon_parts = (Scriptable_Weapon_Parts)MainGame.Inst.GetScriptableObject(weapon_scriptable_object_name);
 		Scriptable_Weapon_Parts_Element[] scriptable_weapon_parts_element_arr = scriptable_weapon_parts.GetArray();
 
 		int n = SavedData.Inst.GetCurSelectedHeroStat().weapon_stat_point;
@@ -255,7 +254,7 @@ public class HelperClass
 
 	public static string GetPVPArmorPartsName(string equip_scriptable_object_name, EQUIP_PART_TYPE equip_part_type, ST_Hero_Info hero_info)
 	{
-		Scriptable_Equip_Parts scriptable_equip_parts = (Scriptable_Equip_Parts)(MainGame.Inst as MainGame).GetScriptableObject(equip_scriptable_object_name);
+		Scriptable_Equip_Parts scriptable_equip_parts = (Scriptable_Equip_Parts)MainGame.Inst.GetScriptableObject(equip_scriptable_object_name);
 		Scriptable_Equip_Parts_Element[] scriptable_equip_parts_element_arr = scriptable_equip_parts.GetArray();
 
 		int n = hero_info.armor_stat_point;
@@ -292,7 +291,7 @@ public class HelperClass
 
 	public static string GetArmorPartsName(string equip_scriptable_object_name, EQUIP_PART_TYPE equip_part_type)
 	{
-		Scriptable_Equip_Parts scriptable_equip_parts = (Scriptable_Equip_Parts)(MainGame.Inst as MainGame).GetScriptableObject(equip_scriptable_object_name);
+		Scriptable_Equip_Parts scriptable_equip_parts = (Scriptable_Equip_Parts)MainGame.Inst.GetScriptableObject(equip_scriptable_object_name);
 		Scriptable_Equip_Parts_Element[] scriptable_equip_parts_element_arr = scriptable_equip_parts.GetArray();
 
 		int n = SavedData.Inst.GetCurSelectedHeroStat().armor_stat_point;
@@ -329,7 +328,7 @@ public class HelperClass
 
 	public static int GetPetCost(int pet_level)
 	{
-		Scriptable_Pet_Upgrade_Spirit scriptable_pet_upgrade_spirit = (Scriptable_Pet_Upgrade_Spirit)((MainGame.Inst as MainGame).GetScriptableObject("pet_upgrade_spirit"));
+		Scriptable_Pet_Upgrade_Spirit scriptable_pet_upgrade_spirit = (Scriptable_Pet_Upgrade_Spirit)MainGame.Inst.GetScriptableObject("pet_upgrade_spirit");
 
 		Scriptable_Pet_Upgrade_Spirit_Element scriptable_pet_upgrade_spirit_element = scriptable_pet_upgrade_spirit.GetElement(pet_level);
 
@@ -364,7 +363,7 @@ public class HelperClass
 
 	public static net_common.ST_User_Info GetUserInfoStruct()
 	{
-		net_common.ST_User_Info net_user_info = new net_common.ST_User_Info()
+		return new net_common.ST_User_Info()
 		{
 			user_index = SavedData.Inst._user_stat.user_index,
 			user_id = SavedData.Inst._user_stat.user_id,
@@ -399,11 +398,9 @@ public class HelperClass
 			infinity_combo = SavedData.Inst._game_stat.infinity_combo,
 			infinity_stage = SavedData.Inst._game_stat.infinity_stage
 		};
-
-		return net_user_info;
 	}
 
-	public static void UpdateLocalSavedUserIinfoFromServer(net_common.ST_User_Info user_info)
+	public static void UpdateLocalSavedUserInfoFromServer(net_common.ST_User_Info user_info)
 	{
 		if (SavedData.Inst._user_stat.is_google_login == false) {
 			return;
@@ -617,10 +614,10 @@ public class HelperClass
 			firstDayOfMonth = firstDayOfMonth.AddMonths(-1);
 			firstWeekday = firstDayOfMonth.AddDays((8 - (int)firstDayOfMonth.DayOfWeek) % 7);
 		}
-		return (int)(dtPassed - firstWeekday).Days / 7 + 1;
+		return (dtPassed - firstWeekday).Days / 7 + 1;
 	}
 
-	public static bool IsDailyReawardPossible()
+	public static bool IsDailyRewardPossible()
 	{
 		DateTime current_date = System.DateTime.Now;
 		DayOfWeek day_of_week = current_date.DayOfWeek;
@@ -814,7 +811,7 @@ public class HelperClass
 		//펫
 		ITEM_TYPE pet_type = SavedData.Inst._user_stat.cur_equipped_pet;
 
-		Scriptable_Pet scriptable_pet = (Scriptable_Pet)(MainGame.Inst as MainGame).GetScriptableObject("pet");
+		Scriptable_Pet scriptable_pet = (Scriptable_Pet)MainGame.Inst.GetScriptableObject("pet");
 		Scriptable_Pet_Element scriptable_pet_element = scriptable_pet.GetElement(pet_type);
 
 		string values = scriptable_pet_element.values;
@@ -896,7 +893,7 @@ public class HelperClass
 			}
 		}
 		//소비아이템
-		Scriptable_Item scriptable_item = (Scriptable_Item)(MainGame.Inst as MainGame).GetScriptableObject("item");
+		Scriptable_Item scriptable_item = (Scriptable_Item)MainGame.Inst.GetScriptableObject("item");
 
 		for (int i = 0; i < StaticClass_InGame.CONSUME_ITEM_LIST.Count; i++)
 		{
@@ -944,7 +941,7 @@ public class HelperClass
 				pet_type = ITEM_TYPE.PET_4;
 				break;
 		}
-		Scriptable_Pet scriptable_pet = (Scriptable_Pet)(MainGame.Inst as MainGame).GetScriptableObject("pet");
+		Scriptable_Pet scriptable_pet = (Scriptable_Pet)MainGame.Inst.GetScriptableObject("pet");
 		Scriptable_Pet_Element scriptable_pet_element = scriptable_pet.GetElement(pet_type);
 
 		string values = scriptable_pet_element.values;
@@ -1026,7 +1023,7 @@ public class HelperClass
 			}
 		}
 		//소비아이템
-		Scriptable_Item scriptable_item = (Scriptable_Item)(MainGame.Inst as MainGame).GetScriptableObject("item");
+		Scriptable_Item scriptable_item = (Scriptable_Item)MainGame.Inst.GetScriptableObject("item");
 
 		for (int i = 0; i < StaticClass_InGame.CONSUME_ITEM_LIST.Count; i++)
 		{

@@ -107,7 +107,7 @@ public class StateMainMenu : State
         int difficulty = game_stat.current_difficulty_index;
         Scriptable_Stage sc_stage = MainGame.Inst.GetScriptableObject("stage") as Scriptable_Stage;
         int last_stage = DevCommon.ParseDigit(sc_stage._list[sc_stage._list.Count - 1].id) - 1;
-        if (HelperClass.GetCurrentStageToConvertedToalStageIndex() > last_stage) // 진행도가 표의 마지막 스테이지를 넘으면 마지막 스테이지를 한다
+        if (HelperClass.GetCurrentStageToConvertedTotalStageIndex() > last_stage) // 진행도가 표의 마지막 스테이지를 넘으면 마지막 스테이지를 한다
         {
             map_index[difficulty] = last_stage % 600 / 100;
             stage_index[difficulty] = last_stage % 100;
@@ -117,7 +117,7 @@ public class StateMainMenu : State
         StaticClass_InGame.MAP_INDEX = map_index[difficulty];
         StaticClass_InGame.STAGE_INDEX_IN_MAP = stage_index[difficulty];
         StaticClass_InGame.STAGE_INDEX_PLAY = stage_index[difficulty] + 1;
-        StaticClass_InGame.STAGE_INDEX = HelperClass.GetCurrentStageToConvertedToalStageIndexByInput(difficulty, map_index[difficulty], stage_index[difficulty]);
+        StaticClass_InGame.STAGE_INDEX = HelperClass.GetCurrentStageToConvertedTotalStageIndexByInput(difficulty, map_index[difficulty], stage_index[difficulty]);
         StaticClass_InGame.STAGE_NORMAL = string.Format("stage_{0}", StaticClass_InGame.STAGE_INDEX + 1);
     }
 

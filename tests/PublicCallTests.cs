@@ -36,16 +36,16 @@ public class PublicCallTests
     public void HelperClass_daily_reward_is_possible_on_another_day_only()
     {
         Play.Start();
-        Assert.True(HelperClass.IsDailyReawardPossible());
+        Assert.True(HelperClass.IsDailyRewardPossible());
         DateTime now = DateTime.Now;
         SavedData.Inst.SaveDayOfWeek(now.Day, HelperClass.GetWeekNumberOfMonth(now), now.DayOfWeek);
-        Assert.False(HelperClass.IsDailyReawardPossible());
+        Assert.False(HelperClass.IsDailyRewardPossible());
         SavedData.Inst.SaveDayOfWeek(now.AddDays(-1).Day, 0, now.AddDays(-1).DayOfWeek);
         SavedData.Inst._game_stat.daily_reward_count = 3;
-        Assert.True(HelperClass.IsDailyReawardPossible());
+        Assert.True(HelperClass.IsDailyRewardPossible());
         Assert.Equal(0, SavedData.Inst._game_stat.daily_reward_count);
         SavedData.Inst.SaveDayOfWeek(now.AddDays(-7).Day, 0, now.DayOfWeek);
-        Assert.True(HelperClass.IsDailyReawardPossible());
+        Assert.True(HelperClass.IsDailyRewardPossible());
     }
 
     [Fact]
@@ -77,8 +77,8 @@ public class PublicCallTests
         SavedData.Inst._game_stat.current_difficulty_index = 2;
         SavedData.Inst._game_stat.current_map_index_h = 1;
         SavedData.Inst._game_stat.current_stage_index_h = 4;
-        Assert.Equal(1304, HelperClass.GetCurrentStageToConvertedToalStageIndex());
-        Assert.Equal(1304, HelperClass.GetCurrentStageToConvertedToalStageIndexByInput(2, 1, 4));
+        Assert.Equal(1304, HelperClass.GetCurrentStageToConvertedTotalStageIndex());
+        Assert.Equal(1304, HelperClass.GetCurrentStageToConvertedTotalStageIndexByInput(2, 1, 4));
         Assert.Equal(HelperClass.GetText(ENUM_TEXT.id_text_game_win), HelperClass.GetText("id_text_game_win"));
         SavedData.Inst._user_stat.spirit_count = 777;
         HelperClass.Refresh_Get_Item(ITEM_TYPE.SPIRIT);
