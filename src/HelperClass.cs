@@ -147,15 +147,15 @@ public class HelperClass
 		int n_stage = 0;
 		switch (SavedData.Inst._game_stat.current_difficulty_index)
 		{
-			case 0:
+			case (int)GAME_DIFCULTY_TYPE.NORMAL:
 				n_stage = SavedData.Inst._game_stat.current_difficulty_index * 6 * 100
 							+ SavedData.Inst._game_stat.current_map_index_n * 100 + SavedData.Inst._game_stat.current_stage_index_n;
 				break;
-			case 1:
+			case (int)GAME_DIFCULTY_TYPE.DIFFICULT:
 				n_stage = SavedData.Inst._game_stat.current_difficulty_index * 6 * 100
 							+ SavedData.Inst._game_stat.current_map_index_d * 100 + SavedData.Inst._game_stat.current_stage_index_d;
 				break;
-			case 2:
+			case (int)GAME_DIFCULTY_TYPE.HERO:
 				n_stage = SavedData.Inst._game_stat.current_difficulty_index * 6 * 100
 							+ SavedData.Inst._game_stat.current_map_index_h * 100 + SavedData.Inst._game_stat.current_stage_index_h;
 				break;

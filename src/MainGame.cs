@@ -407,21 +407,21 @@ public class MainGame : MonoBehaviour
                                 {
                                     switch (SavedData.Inst._game_stat.current_difficulty_index)
                                     {
-                                        case 0:
+                                        case (int)GAME_DIFCULTY_TYPE.NORMAL:
                                             {
                                                 SavedData.Inst._game_stat.current_map_index_n++;
                                                 SavedData.Inst._game_stat.ui_map_selected = SavedData.Inst._game_stat.current_map_index_n;
                                                 SavedData.Inst._game_stat.current_stage_index_n = 0;
                                                 break;
                                             }
-                                        case 1:
+                                        case (int)GAME_DIFCULTY_TYPE.DIFFICULT:
                                             {
                                                 SavedData.Inst._game_stat.current_map_index_d++;
                                                 SavedData.Inst._game_stat.ui_map_selected = SavedData.Inst._game_stat.current_map_index_d;
                                                 SavedData.Inst._game_stat.current_stage_index_d = 0;
                                                 break;
                                             }
-                                        case 2:
+                                        case (int)GAME_DIFCULTY_TYPE.HERO:
                                             {
                                                 SavedData.Inst._game_stat.current_map_index_h++;
                                                 SavedData.Inst._game_stat.ui_map_selected = SavedData.Inst._game_stat.current_map_index_h;

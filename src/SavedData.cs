@@ -572,7 +572,7 @@ public class SavedData : MonoBehaviour
 
         switch(difficulty_index)
         {
-            case 0:
+            case (int)GAME_DIFCULTY_TYPE.NORMAL:
                 {
                     if (StaticClass_InGame.STAGE_INDEX_IN_MAP == _game_stat.current_stage_index_n)
                     {
@@ -593,7 +593,7 @@ public class SavedData : MonoBehaviour
                     }
                 }
                 break;
-            case 1:
+            case (int)GAME_DIFCULTY_TYPE.DIFFICULT:
                 {
                     if (StaticClass_InGame.STAGE_INDEX_IN_MAP == _game_stat.current_stage_index_d)
                     {
@@ -614,7 +614,7 @@ public class SavedData : MonoBehaviour
                     }
                 }
                 break;
-            case 2:
+            case (int)GAME_DIFCULTY_TYPE.HERO:
                 {
                     if (StaticClass_InGame.STAGE_INDEX_IN_MAP == _game_stat.current_stage_index_h)
                     {
