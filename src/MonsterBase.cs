@@ -39,7 +39,7 @@ public abstract class MonsterBase : MonoBehaviour, IStatCommon
 	public float Next_Attack_Time { get; set; }
 
 	protected abstract void DoInit(string obj_id);
-	protected abstract void DoSetInstanceStaus();
+	protected abstract void DoSetInstanceStatus();
 	protected abstract void DoSetPos(Vector3 pos);
 	protected abstract void DoAwake();
 	protected abstract void DoStart();
@@ -80,7 +80,7 @@ public abstract class MonsterBase : MonoBehaviour, IStatCommon
 			{
 				_list_monster_state[i].ApplyDefaultAnimationSpeed();
 			}
-			_cur_status_effect_property = 0;
+			_cur_status_effect_property = STATUS_EFFECT_PROPERTY.NONE;
 			Next_Attack_Time = 0f;
 		}
 		DoOnEnable();
@@ -113,7 +113,7 @@ public abstract class MonsterBase : MonoBehaviour, IStatCommon
 	public void SetInstanceStatus(INSTANCE_STATUS status)
 	{
 		_instance_status = status;
-		DoSetInstanceStaus();
+		DoSetInstanceStatus();
 	}
 
 	public void ChangeState(MONSTER_STATE monster_state)

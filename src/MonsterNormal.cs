@@ -17,7 +17,7 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 	protected string _obj_id = string.Empty;
 
 	MonsterStatePatrol		_state_patrol 		= new MonsterStatePatrol();
-	MonsterStateDead		_state_deade 		= new MonsterStateDead();
+	MonsterStateDead		_state_dead 		= new MonsterStateDead();
 	MonsterStateDamagedBack _state_damaged_back = new MonsterStateDamagedBack();
 	MonsterStateDamaged 	_state_damaged 		= new MonsterStateDamaged();
 	MonsterStateAttack 		_state_attack_1 	= new MonsterStateAttack();
@@ -36,7 +36,7 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 	protected StatusEffectHold _status_effect_hold = new StatusEffectHold();
 	protected StatusEffectSlow _status_effect_slow = new StatusEffectSlow();
 	protected StatusEffectKnockback _status_effect_knockback = new StatusEffectKnockback();
-	protected StatusEffectRangeDamage _status_rannge_damage = new StatusEffectRangeDamage();
+	protected StatusEffectRangeDamage _status_range_damage = new StatusEffectRangeDamage();
 
 	public bool IsBuff_Possible( IStatusEffectSender sender )
 	{
@@ -147,8 +147,8 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 		if(sender_status_effect_property.ack_pow == STATUS_EFFECT_PROPERTY.ATTACK_POWER_UP &&
 			IsBuff_Possible(i_status_effect_sender) == true )
 		{
-			//	deplay_time은 스킬 타입으로부터 계산하므로 적용 대상일 때만 딜레이 시킨다.
-			DelayFunCallScale.Inst.CallBack( sender_status_effect_property.damage_delay, default(DelayParam), (deplay_param) =>
+			//	delay_time은 스킬 타입으로부터 계산하므로 적용 대상일 때만 딜레이 시킨다.
+			DelayFunCallScale.Inst.CallBack( sender_status_effect_property.damage_delay, default(DelayParam), (delay_param) =>
 			{
 				if(_status_effect_damage.Is_Operation == false)
 				{
@@ -168,7 +168,7 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 			sender_status_effect_property.range_damage_trigger == trigger &&
 			sender_status_effect_property.range_damage_delay == delay_time)
 		{
-			_status_rannge_damage.Affect(_transform, this, this, sender_status_effect_property);
+			_status_range_damage.Affect(_transform, this, this, sender_status_effect_property);
 		}
 		return true;
 	}
@@ -278,19 +278,19 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 		_pelvis_tm 	= DevCommon.GetPelvisTransform( _transform );
 
 		// hp 감소 대상들.
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_damage );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_poison );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_stun );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_stiff );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_silence );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_hold );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_slow );
-		_list_status_effect.Add( (StatusEffectBase)_status_effect_knockback );
-		_list_status_effect.Add( (StatusEffectBase)_status_rannge_damage );
+		_list_status_effect.Add( _status_effect_damage );
+		_list_status_effect.Add( _status_effect_poison );
+		_list_status_effect.Add( _status_effect_stun );
+		_list_status_effect.Add( _status_effect_stiff );
+		_list_status_effect.Add( _status_effect_silence );
+		_list_status_effect.Add( _status_effect_hold );
+		_list_status_effect.Add( _status_effect_slow );
+		_list_status_effect.Add( _status_effect_knockback );
+		_list_status_effect.Add( _status_range_damage );
 	}
 
 	// 액티브/비액티브 상태에 따른 처리를 함.
-	protected override void DoSetInstanceStaus()
+	protected override void DoSetInstanceStatus()
 	{
 		if( _instance_status == INSTANCE_STATUS.ACTIVE )
 		{
@@ -410,7 +410,7 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 		_dic_monster_state.Clear();
 
 		addState( MONSTER_STATE.MOVE, 			MONSTER_ANIMATION_TYPE.WALK,   			_state_patrol );
-		addState( MONSTER_STATE.DEAD, 			MONSTER_ANIMATION_TYPE.DEAD,   			_state_deade );
+		addState( MONSTER_STATE.DEAD, 			MONSTER_ANIMATION_TYPE.DEAD,   			_state_dead );
 		addState( MONSTER_STATE.DAMAGED_BACK, 	MONSTER_ANIMATION_TYPE.HIT,   			_state_damaged_back );
 		addState( MONSTER_STATE.DAMAGED, 		MONSTER_ANIMATION_TYPE.HIT,   			_state_damaged );
 		addState( MONSTER_STATE.ATTACK_1, 		MONSTER_ANIMATION_TYPE.ATTACK_1,  		_state_attack_1 );
@@ -714,7 +714,7 @@ public class MonsterNormal : MonsterBase, IStatusEffectReceiver
 	{
 		_cur_hp = Mathf.Max( _cur_hp, 0 );
 
-		_head_ui_obj_hp.SetFillAmount( _cur_hp/(float)_hp );
+		_head_ui_obj_hp.SetFillAmount( _cur_hp/_hp );
 		// Check Critical
 		if( Is_Critical_Damaged == true )
 		{
