@@ -53,7 +53,7 @@ public class Menu_Game : Menu
     ComboChainUI _combo_chain_ui;
 
     GameObject _auto_blink_gameobject;
-    UISprite _auto_blick_sprite;
+    UISprite _auto_blink_sprite;
     TweenAlpha _auto_blink;
 
     GameObject _auto_skill_gameobject;
@@ -141,15 +141,15 @@ public class Menu_Game : Menu
 
         for (int i = 0; i < 4; ++i)
         {
-            string temp = string.Format("consume_item_{0}", i);
-            Transform tran = DevCommon.FindHierachyTmByNameEquals(_transform, temp);
+            string item_name = string.Format("consume_item_{0}", i);
+            Transform tran = DevCommon.FindHierachyTmByNameEquals(_transform, item_name);
             ItemIcon icon = new ItemIcon(tran);
             _list_item_icon.Add(icon);
         }
 
         _auto_blink_gameobject = DevCommon.FindHierachyTmByNameEquals(_transform, "btn_lobby_auto").gameObject;
         _auto_blink = DevCommon.FindHierachyTmByNameEquals(_transform, "auto_blink").GetComponent<TweenAlpha>();
-        _auto_blick_sprite = _auto_blink.GetComponent<UISprite>();
+        _auto_blink_sprite = _auto_blink.GetComponent<UISprite>();
         SetAutoBlink(false);
 
         _auto_skill_gameobject = DevCommon.FindHierachyTmByNameEquals(_transform, "btn_lobby_auto_skill").gameObject;
@@ -535,7 +535,7 @@ public class Menu_Game : Menu
             if (_skill_btn_1.GetFillAmount() < 1.0f)
                 return false;
 
-            _skill_btn_1.FillAmound(0.0f);
+            _skill_btn_1.FillAmount(0.0f);
 
             StartCoroutine(Coroutine_Button_Cooltime_1(5.0f));
         }
@@ -545,7 +545,7 @@ public class Menu_Game : Menu
             if (_skill_btn_2.GetFillAmount() < 1.0f)
                 return false;
 
-            _skill_btn_2.FillAmound(0.0f);
+            _skill_btn_2.FillAmount(0.0f);
 
             StartCoroutine(Coroutine_Button_Cooltime_2(5.0f));
         }
@@ -555,7 +555,7 @@ public class Menu_Game : Menu
             if (_skill_btn_3.GetFillAmount() < 1.0f)
                 return false;
 
-            _skill_btn_3.FillAmound(0.0f);
+            _skill_btn_3.FillAmount(0.0f);
 
             StartCoroutine(Coroutine_Button_Cooltime_3(5.0f));
         }
@@ -565,7 +565,7 @@ public class Menu_Game : Menu
             if (_skill_btn_4.GetFillAmount() < 1.0f)
                 return false;
 
-            _skill_btn_4.FillAmound(0.0f);
+            _skill_btn_4.FillAmount(0.0f);
 
             StartCoroutine(Coroutine_Button_Cooltime_4(5.0f));
         }
@@ -575,7 +575,7 @@ public class Menu_Game : Menu
             if (_skill_btn_5.GetFillAmount() < 1.0f)
                 return false;
 
-            _skill_btn_5.FillAmound(0.0f);
+            _skill_btn_5.FillAmount(0.0f);
 
             StartCoroutine(Coroutine_Button_Cooltime_5(0.3f));
         }
@@ -615,7 +615,7 @@ public class Menu_Game : Menu
             yield return new WaitForEndOfFrame();
             float delta_time = Time.deltaTime * speed;
 
-            _skill_btn_1.AddFillAmound(delta_time);
+            _skill_btn_1.AddFillAmount(delta_time);
         }
     }
 
@@ -626,7 +626,7 @@ public class Menu_Game : Menu
             yield return new WaitForEndOfFrame();
             float delta_time = Time.deltaTime * speed;
 
-            _skill_btn_2.AddFillAmound(delta_time);
+            _skill_btn_2.AddFillAmount(delta_time);
         }
     }
 
@@ -637,7 +637,7 @@ public class Menu_Game : Menu
             yield return new WaitForEndOfFrame();
             float delta_time = Time.deltaTime * speed;
 
-            _skill_btn_3.AddFillAmound(delta_time);
+            _skill_btn_3.AddFillAmount(delta_time);
         }
     }
 
@@ -648,7 +648,7 @@ public class Menu_Game : Menu
             yield return new WaitForEndOfFrame();
             float delta_time = Time.deltaTime * speed;
 
-            _skill_btn_4.AddFillAmound(delta_time);
+            _skill_btn_4.AddFillAmount(delta_time);
         }
     }
 
@@ -659,7 +659,7 @@ public class Menu_Game : Menu
             yield return new WaitForEndOfFrame();
             float delta_time = Time.deltaTime * speed;
 
-            _skill_btn_5.AddFillAmound(delta_time);
+            _skill_btn_5.AddFillAmount(delta_time);
         }
     }
 

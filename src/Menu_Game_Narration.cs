@@ -87,9 +87,9 @@ public class Menu_Game_Narration : Menu
         _monster_ts1.gameObject.SetActive(false);
         _monster_ta1.gameObject.SetActive(false);
 
-        List<Scriptable_Stage_narration_Element> nariton = NarrationManager.Inst.GetNarration_ElementList(StaticClass_InGame.STAGE_NORMAL);
-        int nariotn_index = NarrationManager.Inst.GetNarrationIndex();
-        Scriptable_Stage_narration_Element ele = nariton[nariotn_index];
+        List<Scriptable_Stage_narration_Element> list_narration = NarrationManager.Inst.GetNarration_ElementList(StaticClass_InGame.STAGE_NORMAL);
+        int narration_index = NarrationManager.Inst.GetNarrationIndex();
+        Scriptable_Stage_narration_Element ele = list_narration[narration_index];
 
         if (ele.is_character == true)
         {
@@ -102,8 +102,8 @@ public class Menu_Game_Narration : Menu
         }
         else
         {
-            _player_back.gameObject.SetActive(false);
-            _monster_back.gameObject.SetActive(true);
+            _player_back.SetActive(false);
+            _monster_back.SetActive(true);
 
             _sp_monster.spriteName = ele.character_icon;
             _lb_monster_name.text = HelperClass.GetText(ele.character_narration);

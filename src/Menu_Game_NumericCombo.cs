@@ -24,15 +24,15 @@ public class Menu_Game_NumericCombo : MonoBehaviour
     public void Start()
     {
         pop_time = Time.time;
-        comboOrigin = GameObject.Find("UI Root_Layer3/combo_back/combo_count").gameObject;
+        comboOrigin = GameObject.Find("UI Root_Layer3/combo_back/combo_count");
         comboOrigin.SetActive(false);
 
-        Remain = GameObject.Find("UI Root_Layer3/combo_back/Remain").gameObject;
+        Remain = GameObject.Find("UI Root_Layer3/combo_back/Remain");
         Remain.SetActive(false);
 
-        ComboAttack = GameObject.Find("UI Root_Layer3/combo_back/combo_attack").gameObject;
+        ComboAttack = GameObject.Find("UI Root_Layer3/combo_back/combo_attack");
         ComboAttack.SetActive(false);
-        lb_combo_attack = GameObject.Find("UI Root_Layer3/combo_back/combo_attack/Label").gameObject.GetComponent<UILabel>();
+        lb_combo_attack = GameObject.Find("UI Root_Layer3/combo_back/combo_attack/Label").GetComponent<UILabel>();
 
         combo_attack_ratio = 1f;
     }
@@ -110,20 +110,20 @@ public class Menu_Game_NumericCombo : MonoBehaviour
 
         if (recycle_pool.Count > 0)
         {
-            bool is_new_obj = false;
+            bool is_recycled = false;
             for (int i = 0; i < recycle_pool.Count; i++)
             {
                 go = recycle_pool[i];
                 if (go.transform.Find("number").gameObject.GetComponent<Combo_Player>().end == true
                     && go.transform.Find("number").gameObject.GetComponent<TweenAlpha>() == null)
                 {
-                    is_new_obj = true;
+                    is_recycled = true;
                     go.transform.Find("number").gameObject.GetComponent<Combo_Player>().end = false;
                     break;
                 }
             }
 
-            if (is_new_obj == false)
+            if (is_recycled == false)
             {
                 go = GameObject.Instantiate(comboOrigin);
             }
@@ -180,7 +180,7 @@ public class Menu_Game_NumericCombo : MonoBehaviour
             }
         }
 
-        bool is_combo_count = false;
+        bool is_combo_playing = false;
 
         for (int i = 0; i < recycle_pool.Count; i++)
         {
@@ -193,13 +193,13 @@ public class Menu_Game_NumericCombo : MonoBehaviour
             }
             else
             {
-                is_combo_count = true;
+                is_combo_playing = true;
             }
         }
 
         if (Remain != null)
         {
-            if (is_combo_count == false)
+            if (is_combo_playing == false)
             {
                 Remain.SetActive(true);
                 Remain.GetComponent<UILabel>().text = combo_count.ToString();

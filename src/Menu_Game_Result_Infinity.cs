@@ -9,10 +9,10 @@ public class Menu_Game_Result_Infinity : Menu
 
     protected override void DoAwake()
     {
-        _lb_max_stage = new System.WeakReference(DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Label").GetComponent<UILabel>()).Target as UILabel;
-        _lb_max_combo = new System.WeakReference(DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Max_Combo/Count").GetComponent<UILabel>()).Target as UILabel;
-        _lb_max_playtime = new System.WeakReference(DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Max_Playtime/Time").GetComponent<UILabel>()).Target as UILabel;
-        _lb_spirit = new System.WeakReference(DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Spirit/Label").GetComponent<UILabel>()).Target as UILabel;
+        _lb_max_stage = DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Label").GetComponent<UILabel>();
+        _lb_max_combo = DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Max_Combo/Count").GetComponent<UILabel>();
+        _lb_max_playtime = DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Max_Playtime/Time").GetComponent<UILabel>();
+        _lb_spirit = DevelopeCommon.DevCommon.GetChild(this.transform, "Text_Box/Spirit/Label").GetComponent<UILabel>();
     }
 
     void Delayed_SetDragAmount(DevelopeCommon.DelayParam obj)

@@ -132,11 +132,11 @@ public class Menu_Game_Result_Sucess : Menu
         Scriptable_Star_randombox_Element star_1 = scriptable_star_randombox.GetElement(1);
         Scriptable_Star_randombox_Element star_2 = scriptable_star_randombox.GetElement(2);
         Scriptable_Star_randombox_Element star_3 = scriptable_star_randombox.GetElement(3);
-        float clearTime = time / 60f;
+        float clear_minutes = time / 60f;
 
         float nujeokCombo = System.Convert.ToSingle(maxCombo.text) / 50f;
 
-        float star_compare_time = clearTime + nujeokCombo;
+        float star_compare_time = clear_minutes + nujeokCombo;
 
         if (star_compare_time >= star_1.min && star_compare_time < star_1.max)
         {
@@ -292,9 +292,9 @@ public class Menu_Game_Result_Sucess : Menu
             for (int i = 0; i < StaticClass_InGame.CONSUME_ITEM_LIST.Count; i++)
             {
                 string item_key = StaticClass_InGame.CONSUME_ITEM_LIST[i];
-                int ProperyType = SavedData.Inst.GetInvenItemCount(scriptable_item.GetElement(item_key).item_type);
+                int item_count = SavedData.Inst.GetInvenItemCount(scriptable_item.GetElement(item_key).item_type);
 
-                if (ProperyType <= 0)
+                if (item_count <= 0)
                 {
                     remove_list.Add(item_key);
                 }

@@ -118,12 +118,12 @@ public class Skill_Btn
         _sp_lock.gameObject.SetActive(is_lock);
     }
 
-    public void FillAmound(float fill_amount)
+    public void FillAmount(float fill_amount)
     {
         _sp_btn.fillAmount = fill_amount;
     }
     
-    public void AddFillAmound(float fill_amount)
+    public void AddFillAmount(float fill_amount)
     {
         _sp_btn.fillAmount += fill_amount;
     }
