@@ -27,7 +27,6 @@ public class Menu_MainMenu_Event : Menu
 	protected override void DoAwake()
 	{
 		_scroll_view 		= DevCommon.FindHierachyTmByNameEquals(_transform, "scroll_view").GetComponent<UIScrollView>();
-		Transform grid_root	= DevCommon.FindHierachyTmByNameEquals(_scroll_view.transform, "item_root");
 		_grid 				= DevCommon.FindHierachyTmByNameEquals(_transform, "grid").GetComponent<UIGrid>();
 		_scroll_companion_item	= DevCommon.FindHierachyTmByNameEquals(_scroll_view.transform, "item_root");
 		_event_desc			= DevCommon.FindHierachyTmByNameEquals(_transform, "event_desc").GetComponent<UILabel>();
@@ -98,12 +97,12 @@ public class Menu_MainMenu_Event : Menu
 
 		for(int i=0; i<5; i++)
 		{
-			Transform temp = DevCommon.InstantiateFromMemory(_scroll_companion_item, 
+			Transform item_trans = DevCommon.InstantiateFromMemory(_scroll_companion_item, 
 															string.Format("scroll_item{0}",i),
 															Vector3.zero, Quaternion.identity, 
 															_scroll_companion_item.parent);
-			temp.localScale = Vector3.one;
-			_scroll_list_item.Add(temp.gameObject);
+			item_trans.localScale = Vector3.one;
+			_scroll_list_item.Add(item_trans.gameObject);
 		}
 		_scroll_companion_item.gameObject.SetActive(false);
 

@@ -150,49 +150,45 @@ public class Menu_MainMenu_GameStart : Menu
 
 		Scriptable_Item item 			= MainGame.Inst.GetScriptableObject("item") as Scriptable_Item;
 		var iIndex 						= 0;
-		Scriptable_Item_Element sc_item = item.GetElementByType(ITEM_TYPE.CONSUME_EXP);
-	    Scriptable_Item_Element sc_item2 = item.GetElementByType(ITEM_TYPE.CONSUME_GRINDER);
-	    Scriptable_Item_Element sc_item3 = item.GetElementByType(ITEM_TYPE.CONSUME_REFINE_KIT);
-	    Scriptable_Item_Element sc_item4 = item.GetElementByType(ITEM_TYPE.CONSUME_SPIRIT);
+		Scriptable_Item_Element sc_item_exp = item.GetElementByType(ITEM_TYPE.CONSUME_EXP);
+	    Scriptable_Item_Element sc_item_grinder = item.GetElementByType(ITEM_TYPE.CONSUME_GRINDER);
+	    Scriptable_Item_Element sc_item_refine_kit = item.GetElementByType(ITEM_TYPE.CONSUME_REFINE_KIT);
+	    Scriptable_Item_Element sc_item_spirit = item.GetElementByType(ITEM_TYPE.CONSUME_SPIRIT);
 
-		var i1 = SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_EXP);
-		if(i1 > 0)
+		if(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_EXP) > 0)
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item, ITEM_INGAME_BTN_TYPE.USE);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_exp, ITEM_INGAME_BTN_TYPE.USE);
 		}
 		else
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item, ITEM_INGAME_BTN_TYPE.BUY);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_exp, ITEM_INGAME_BTN_TYPE.BUY);
 		}
 
-		var i2 = SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_GRINDER);
-		if(i2 > 0)
+		if(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_GRINDER) > 0)
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item2, ITEM_INGAME_BTN_TYPE.USE);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_grinder, ITEM_INGAME_BTN_TYPE.USE);
 		}
 		else
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item2, ITEM_INGAME_BTN_TYPE.BUY);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_grinder, ITEM_INGAME_BTN_TYPE.BUY);
 		}
 
-		var i3 = SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_REFINE_KIT);
-		if(i3 > 0)
+		if(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_REFINE_KIT) > 0)
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item3, ITEM_INGAME_BTN_TYPE.USE);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_refine_kit, ITEM_INGAME_BTN_TYPE.USE);
 		}
 		else
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item3, ITEM_INGAME_BTN_TYPE.BUY);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_refine_kit, ITEM_INGAME_BTN_TYPE.BUY);
 		}
 
-		var i4 = SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_SPIRIT);
-		if(i4 > 0)
+		if(SavedData.Inst.GetInvenItemCount(ITEM_TYPE.CONSUME_SPIRIT) > 0)
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item4, ITEM_INGAME_BTN_TYPE.USE);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_spirit, ITEM_INGAME_BTN_TYPE.USE);
 		}
 		else
 		{
-			_list_item_ingame_start[iIndex++].SetData(sc_item4, ITEM_INGAME_BTN_TYPE.BUY);
+			_list_item_ingame_start[iIndex++].SetData(sc_item_spirit, ITEM_INGAME_BTN_TYPE.BUY);
 		}
 	}
 

@@ -116,7 +116,6 @@ public class Menu_MainMenu_PvP : Menu
 				break;
 		}
 
-		var user_index = result_pvp_info.user_index;
 		var pvp_point = result_pvp_info.pvp_point;
 		var win = result_pvp_info.win;
 		var lose = result_pvp_info.lose;
@@ -198,11 +197,11 @@ public class Menu_MainMenu_PvP : Menu
 			{
 				if (ret_bool)
 				{
-					PVPClient.Inst.ReqPVPEnter(delegate (bool ret_bool2, net_common.ST_Hero_Info ret_fighet_info, net_common.ST_Hero_Info ret_assassin_info)
+					PVPClient.Inst.ReqPVPEnter(delegate (bool ret_bool2, net_common.ST_Hero_Info ret_fighter_info, net_common.ST_Hero_Info ret_assassin_info)
 					{
 						if (ret_bool2)
 						{
-							StaticClass_InGame.PVP_FIGHTER_INFO = ret_fighet_info;
+							StaticClass_InGame.PVP_FIGHTER_INFO = ret_fighter_info;
 							StaticClass_InGame.PVP_ASSASSIN_INFO = ret_assassin_info;
 
 							MainGame.Inst.Game_Mode = GAME_MODE.PVP;
