@@ -62,12 +62,12 @@ public class SavedData : MonoBehaviour
                         MainGame.Inst.text_nation = TEXT_NATION.KOREA;
                     }
                     break;
-                case SystemLanguage.ChineseTrad:
+                case SystemLanguage.ChineseTraditional:
                     {
                         MainGame.Inst.text_nation = TEXT_NATION.TAIWAN;
                     }
                     break;
-                case SystemLanguage.ChineseSimp:
+                case SystemLanguage.ChineseSimplified:
                     {
                         MainGame.Inst.text_nation = TEXT_NATION.CHINA;
                     }

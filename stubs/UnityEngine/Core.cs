@@ -45,7 +45,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
     }
 
-    public enum SystemLanguage { Chinese, English, Japanese, Korean, Spanish, Thai, ChineseSimp, ChineseTrad, Unknown }
+    public enum SystemLanguage { Chinese, English, Japanese, Korean, Spanish, Thai, ChineseSimplified, ChineseTraditional, Unknown }
 
     public static class Application
     {
