@@ -47,7 +47,7 @@ public class MonsterManager : MonoBehaviour
 			obj.name = obj_id;
 			obj.SetActive(true);
 			bool is_boss = (MainGame.Inst.GetScriptableObject("monster") as Scriptable_Monster).GetElement(obj_id).is_boss;
-			monster = is_boss ? (MonsterBase)obj.AddComponent<MonsterBoss>() : obj.AddComponent<MonsterNormal>();
+			monster = is_boss ? obj.AddComponent<MonsterBoss>() : obj.AddComponent<MonsterNormal>();
 			monster.Init(obj_id);
 		}
 		monster.SetPos(pos);

@@ -17,9 +17,7 @@ public class OrthgralOutline : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float outline = 0;
-
-        outline = Camera.main.orthographicSize * outline_size;
+        float outline = Camera.main.orthographicSize * outline_size;
 
         materialRef.SetFloat("_Outline", outline);
         materialRef.SetColor("_OutlineColor", outline_color);
