@@ -23,7 +23,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return _transform; } }
-        public GameObject gameObject { get { return this; } }
         public int layer { get; set; }
         public bool activeSelf { get { return _active_self; } }
         public bool activeInHierarchy
